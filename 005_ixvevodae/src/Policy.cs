@@ -126,21 +126,6 @@ namespace ixvevo.dae
         /// </summary>
 		[XmlElement("Smartcards")] public int Smartcards ;
 	}
-	public struct _StringElement
-	{
-        /// <summary>
-        ///  imply a empty path. 
-        /// </summary>
-		[XmlElement("Empty")] public int Empty; 
-        /// <summary>
-        ///  link of <see cref="OverrideBits.B_EXECAPP"/> bit 
-        /// </summary>
-		[XmlAttribute("O")] public int Override; 
-        /// <summary>
-        ///  executable name or the current working directory 
-        /// </summary>
-		[XmlText] public string Value; 
-	}
 	[Serializable]
 	public struct _DisplayElement
 	{
