@@ -405,7 +405,7 @@ namespace ixvevo.dae
 							bFound = false;
 						}
 					}
-					else if (result.Properties.Contains("lockoutTime"))
+					if (result.Properties.Contains("lockoutTime"))
 					{
 						
 						if (System.Convert.ToInt64(result.Properties["lockoutTime"][0]) != 0)
@@ -424,7 +424,7 @@ namespace ixvevo.dae
 							}
 						}
 					}
-					else if (result.Properties.Contains("accountexpires"))
+					if (result.Properties.Contains("accountexpires"))
 					{
 						long accountExpire;
 						accountExpire = System.Convert.ToInt64(result.Properties["accountExpires"][0]);

@@ -5,7 +5,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using ixvevo.dae.datatypes;
 
 
 namespace ixvevo.dae.webclient
@@ -92,7 +91,7 @@ namespace ixvevo.dae.webclient
       this.sDomain	  = (string)Session["_domain"];
       String sResolution	= (string)Session["_resolution"];
 
-      Policy plocal = (Policy)Session["_user_policy"];
+      Policy plocal = (Policy)(Session["_user_policy"] ?? new Policy());
 
       ixvevo.dae.autogen.Policy pglobal = (ixvevo.dae.autogen.Policy)Session["_Policy"];
       Policy ppolicy = new Policy();
@@ -107,12 +106,13 @@ namespace ixvevo.dae.webclient
       ppolicy.AutoReconnect.Value = pglobal.AutoReconnect.O==1 ? plocal.AutoReconnect.Value : pglobal.AutoReconnect.V;
       ppolicy.Caching.Value =       pglobal.Caching.O==1 ? plocal.Caching.Value : pglobal.Caching.V;
       ppolicy.Compression.Value =   pglobal.Compression.O==1 ? plocal.Compression.Value : pglobal.Compression.V;
-      ppolicy.Connectionbar.Value = pglobal.ConnBar.O==1 ? plocal.Connectionbar.Value : pglobal.Compression.V;
+      ppolicy.Connectionbar.Value = pglobal.ConnBar.O==1 ? plocal.Connectionbar.Value : pglobal.ConnBar.V;
       ppolicy.Display.Depth =       pglobal.Display.O==1 ? plocal.Display.Depth : pglobal.Display.Depth;
       ppolicy.Display.Width   =     pglobal.Display.O==1 ? plocal.Display.Width : pglobal.Display.X;
       ppolicy.Display.Height  =     pglobal.Display.O==1 ? plocal.Display.Height : pglobal.Display.Y;
       ppolicy.Display.FullScreen =  pglobal.Display.O==1 ? plocal.Display.FullScreen : pglobal.Display.FS;
-      ppolicy.FullDrag.Value =                             pglobal.FullDrag.O==1 ? plocal.FullDrag.Value : pglobal.Display.FS;
+      ppolicy.Display.Stretch =     pglobal.Display.O==1 ? plocal.Display.Stretch : pglobal.Display.Stretch;
+      ppolicy.FullDrag.Value =                             pglobal.FullDrag.O==1 ? plocal.FullDrag.Value : pglobal.FullDrag.V;
       ppolicy.KeyLocation.Value =   pglobal.Keys.O==1 ? plocal.KeyLocation.Value : pglobal.Keys.V;
       ppolicy.Redirect.Ports       =pglobal.Redirect.PortsO==1 ? plocal.Redirect.Ports : pglobal.Redirect.Ports;
       ppolicy.Redirect.Smartcards  =pglobal.Redirect.SmartcardsO==1 ? plocal.Redirect.Smartcards : pglobal.Redirect.Smartcards;
@@ -123,6 +123,7 @@ namespace ixvevo.dae.webclient
       ppolicy.SoundLocation.Value = pglobal.Sound.O==1 ? plocal.SoundLocation.Value : pglobal.Sound.V;
       ppolicy.Themes.Value =        pglobal.Themes.O==1 ? plocal.Themes.Value : pglobal.Themes.V;
       ppolicy.Wallpaper.Value =     pglobal.Wallpaper.O==1 ? plocal.Wallpaper.Value : pglobal.Wallpaper.V;
+      ppolicy.Animation.Value =     pglobal.Animation.O==1 ? plocal.Animation.Value : pglobal.Animation.V;
 
       p_AutoReconnect = ppolicy.AutoReconnect.Value;
       p_Caching = ppolicy.Caching.Value;
@@ -190,18 +191,18 @@ namespace ixvevo.dae.webclient
 		
     }
 
-    public ixvevo.dae.webclient.Policy XmlDeserializeFromString(string SerializedString)
+    public ixvevo.dae.Policy XmlDeserializeFromString(string SerializedString)
     {
       string desString = Server.UrlDecode(SerializedString);
-      ixvevo.dae.webclient.Policy ppolicy = new ixvevo.dae.webclient.Policy();
-      System.Xml.Serialization.XmlSerializer xmlser = new System.Xml.Serialization.XmlSerializer(typeof(ixvevo.dae.webclient.Policy));
+      ixvevo.dae.Policy ppolicy = new ixvevo.dae.Policy();
+      System.Xml.Serialization.XmlSerializer xmlser = new System.Xml.Serialization.XmlSerializer(typeof(ixvevo.dae.Policy));
       System.IO.TextReader sw;
       sw = new System.IO.StringReader(desString);
       System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
       settings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
       settings.XmlResolver = null;
       System.Xml.XmlReader reader = System.Xml.XmlReader.Create(sw, settings);
-      ppolicy = (ixvevo.dae.webclient.Policy)xmlser.Deserialize(reader);
+      ppolicy = (ixvevo.dae.Policy)xmlser.Deserialize(reader);
       reader.Close();
       sw.Close();
       return ppolicy;

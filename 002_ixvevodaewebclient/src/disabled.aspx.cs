@@ -7,7 +7,6 @@ namespace ixvevo.dae.webclient
 	using System.Drawing;
 	using System.Web;
 	using System.Web.UI.WebControls;
-    using ixvevo.dae.autogen.client;
 
 	/// <summary>
 	/// Summary description for disabled.

@@ -8,7 +8,6 @@ namespace ixvevo.dae.webclient
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Configuration;
-    using ixvevo.dae.autogen.client;
 	/// <summary>
 	/// Summary description for end.
 	/// </summary>
@@ -114,7 +113,7 @@ namespace ixvevo.dae.webclient
 				{
 					String cs = ConfigurationManager.AppSettings["ClientServiceURL"];
 					svc.SetURL(cs, CurrentBaseURL);
-                    ClientMotd = svc.GetWCConfigItem((UInt32)Thread.CurrentThread.CurrentCulture.LCID, "motd");
+                    ClientMotd = svc.GetWCConfigItem((UInt32)Thread.CurrentThread.CurrentCulture.LCID, "motd") ?? "";
 					ClientMotd = ClientMotd.Replace("<", "&lt;").Replace(">","&gt;").Replace("\n", "<br>");
 					Session["_motd_" + Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName] = ClientMotd;	
                 }

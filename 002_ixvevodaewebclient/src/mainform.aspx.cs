@@ -15,9 +15,7 @@ using System.Xml.Serialization;
 using System.Resources;
 using System.Threading;
 using System.Reflection;
-using ixvevo.dae.util;
 using ixvevo.dae.autogen;
-using ixvevo.dae.WebClientComputeLib;
 
 namespace ixvevo.dae.webclient {
 	public class mainform : System.Web.UI.Page
@@ -78,7 +76,7 @@ namespace ixvevo.dae.webclient {
 
 		private HttpCookie screen_cookie;
 
-		private static ResourceManager m_resourceManager = new ResourceManager( "webclient-localization", Assembly.GetExecutingAssembly() );
+		private static ResourceManager m_resourceManager = webclient_localization.ResourceManager;
 
 		private bool m_doNotExecute;
 
@@ -627,21 +625,21 @@ namespace ixvevo.dae.webclient {
 					return TExecuteResult.ResultError;
 				}
 
-				if( doc.DocumentType == autogen.RedirectDocumentType.fault ) 
+				if( doc.DocumentType == autogen.RedirectDocumentType.Error ) 
 				{
 				    ShowError( doc.Fault);
 					return TExecuteResult.ResultError;
 				}
 
-				if( doc.DocumentType == autogen.RedirectDocumentType.role ) 
+				if( doc.DocumentType == autogen.RedirectDocumentType.RoleDocument ) 
 				{
 					lblRoleTitle.Visible = true;
 
 					outputDiv.InnerHtml = "&nbsp;" + GetLocalizedString( "wcsROLETITLE" ) + " ";
-						outputDiv.InnerHtml = "<br><br>";
+						outputDiv.InnerHtml += "<br><br>";
 					int i;
 					i=0;
-					foreach( RoleEntry entry in doc.Roles ) 
+					foreach( autogen.RoleEntry entry in doc.Roles ) 
 					{
 						i = i + 1;
 						outputDiv.InnerHtml = outputDiv.InnerHtml + "&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;" + 
@@ -664,7 +662,7 @@ namespace ixvevo.dae.webclient {
 					return TExecuteResult.ResultRole;
 				}
 
-				if( doc.DocumentType == autogen.RedirectDocumentType.redirect ) 
+				if( doc.DocumentType == autogen.RedirectDocumentType.RedirectDocument ) 
 				{
 					this.ClearError();
 					DoRedirect(doc.RedirectAddress.Trim(), doc.Policy);
@@ -904,7 +902,7 @@ namespace ixvevo.dae.webclient {
 			UTF8Encoding utf8enc = new UTF8Encoding( false );
 			System.Text.Encoder    enc = utf8enc.GetEncoder();
 
-			XmlSerializer xmls = new XmlSerializer(typeof( autogen.Policy));
+			XmlSerializer xmls = new XmlSerializer(typeof( Policy));
 			TextWriter tw = new StringWriter(ret);
 			xmls.Serialize(tw, data);
 			tw.Close();
@@ -916,7 +914,7 @@ namespace ixvevo.dae.webclient {
 			Policy ret; 
 			ret = new Policy();
 
-            XmlSerializer xmls = new XmlSerializer(typeof(autogen.Policy));
+            XmlSerializer xmls = new XmlSerializer(typeof(Policy));
 			TextReader tr = new StringReader( SerializedURLString ); 
 			XmlReaderSettings settings = new XmlReaderSettings();
 			settings.DtdProcessing = DtdProcessing.Prohibit;
@@ -941,7 +939,7 @@ namespace ixvevo.dae.webclient {
 			this.lbl_error.Text = "";
 		}
 
-		private void DoRedirect(string hostname, Policy policyObject) {
+		private void DoRedirect(string hostname, autogen.Policy policyObject) {
 			try {
 				this.Session["_RDPServerName"] = hostname;
 				this.Session["_Policy"] = policyObject;
@@ -1038,6 +1036,16 @@ namespace ixvevo.dae.webclient {
 
 				} catch {
 					ClientMotd = "";
+				}
+
+				try {
+					if (Session["_dboptions_"]==null) {
+						WebClientConfiguration options = new WebClientConfiguration();
+						options.AutoDisconnectOnSCEject = Convert.ToInt32( proxy.GetWCConfigItem((uint)System.Threading.Thread.CurrentThread.CurrentCulture.LCID, "AutoDisconnectOnSCEject") ) == 1;
+						options.AutoConnectOnSCInsert = Convert.ToInt32( proxy.GetWCConfigItem((uint)System.Threading.Thread.CurrentThread.CurrentCulture.LCID, "AutoConnectOnSCInsert") ) == 1;
+						Session["_dboptions_"] = options;
+					}
+				} catch {
 				}
 			}
 			m_ConfigurationRead = true;

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlTypes;
-using DevExpress.Web.ASPxDataControls.Utils;
 
 namespace DevExpress.Web.ASPxDataControls {
 	public class CompareRowsEventArgs : EventArgs {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing.Design;
-using DevExpress.Web.ASPxDataControls.Utils;
 namespace DevExpress.Web.ASPxDataControls {
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public abstract class Options : StateManager {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using DevExpress.Web.ASPxDataControls.Utils;
 
 namespace DevExpress.Web.ASPxDataControls {
 	public class SearchOptions : Options {

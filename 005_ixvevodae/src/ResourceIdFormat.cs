@@ -22,6 +22,8 @@ namespace ixvevo.dae
         ///<summary> Asset Tag concats to Hardware Address by &amp; format (AssetTag+"&amp;"+HardwareAddress) </summary> 
 		AssetTagAndHardwareAddress,
         ///<summary> Host name </summary> 
-		Hostname
+		Hostname,
+        ///<summary> encoded physical port (rack, enclosure, bay); MakeResourceID takes the serial number </summary> 
+		EncodedPhysicalPort
 	} 
 }	

@@ -113,7 +113,6 @@ namespace DevExpress.Web.ASPxGrid {
 			}
 		}
 
-		AppearanceOptions appearanceOptions;
 		[
 		PersistenceMode(PersistenceMode.InnerProperty), Category("Appearance"), 
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Content),
@@ -127,7 +126,6 @@ namespace DevExpress.Web.ASPxGrid {
 			}
 		}
 
-		ASPxGridImages images;
 		[
 		PersistenceMode(PersistenceMode.InnerProperty), Category("Appearance"), 
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Content),
@@ -139,7 +137,6 @@ namespace DevExpress.Web.ASPxGrid {
 		#endregion Settings
 
 		#region Templates
-		ITemplate itemTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -149,7 +146,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { itemTemplate = value; }
 		}
 
-		ITemplate editItemTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -159,7 +155,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { editItemTemplate = value; }
 		}
 
-		ITemplate groupItemTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -169,7 +164,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { groupItemTemplate = value; }
 		}
 
-		ITemplate headerTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -179,7 +173,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { headerTemplate = value; }
 		}
 
-		ITemplate footerTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -189,7 +182,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { footerTemplate = value; }
 		}
 
-		ITemplate rowBtnTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridRowBtnCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -199,7 +191,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { rowBtnTemplate = value; }
 		}
 
-		ITemplate barBtnTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridBarBtnCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -209,7 +200,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { barBtnTemplate = value; }
 		}
 
-		ITemplate expandBtnTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridExpandBtnCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -219,7 +209,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { expandBtnTemplate = value; }
 		}
 
-		ITemplate statusBarSectionTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridStatusBarSectionCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -229,7 +218,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { statusBarSectionTemplate = value; }
 		}
 
-		ITemplate titleTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridTextCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -239,7 +227,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { titleTemplate = value; }
 		}
 
-		ITemplate groupPanelTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridTextCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -249,7 +236,6 @@ namespace DevExpress.Web.ASPxGrid {
 			set { groupPanelTemplate = value; }
 		}
 
-		ITemplate previewTemplate;
 		[
 		TemplateContainer(typeof(ASPxGridPreviewCell)), PersistenceMode(PersistenceMode.InnerProperty), DefaultValue(null),
 		Browsable(false)
@@ -414,7 +400,6 @@ namespace DevExpress.Web.ASPxGrid {
 		#endregion Options
 
 		#region Buttons
-		BarButtonToolTips buttonToolTips;
 		[
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Behavior"),
 		PersistenceMode(PersistenceMode.InnerProperty),
@@ -504,8 +489,6 @@ namespace DevExpress.Web.ASPxGrid {
 		protected bool UseInternalDataController() { return fDataController == null || !((ASPxWebControlBase)fDataController).IsVisible(); }
 	#endregion DataController
 
-		int visibleCount;
-		int actualVisibleCount;
 	#region Summaries
 		protected internal Hashtable SummaryValues {
 			get {
@@ -596,7 +579,6 @@ namespace DevExpress.Web.ASPxGrid {
 				return visibleCount / PageSize + ((visibleCount % PageSize > 0)? 1: 0);
 			}
 		}
-		ItemCollection itemCollection;
 		[ Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ItemCollection Items {
 			get {

@@ -12,8 +12,6 @@ using System.Text;
 using System.Threading;
 using System.Data.SqlClient;
 using ixvevo.dae.service;
-using ixvevo.dae.datatypes;
-using ixvevo.dae.utility;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
@@ -208,7 +206,7 @@ namespace ixvevo.dae.service.client
 				catch (SqlException SQLe)
 				{
 					Fault = true;
-					redir.DocumentType = RedirectDocumentType.fault;
+					redir.DocumentType = RedirectDocumentType.Error;
 					redir.Fault = Scrub(SQLe.Message);
 					string Fault_EN = redir.Fault;
 					if(redir.Fault.LastIndexOf("ERRTAG_") != -1)
@@ -223,7 +221,7 @@ namespace ixvevo.dae.service.client
 				catch (Exception Em)
 				{
 					Fault = true;
-					redir.DocumentType = RedirectDocumentType.fault;
+					redir.DocumentType = RedirectDocumentType.Error;
 					redir.Fault = Scrub(Em.Message);
 					string Fault_EN = redir.Fault;
 					if(redir.Fault.LastIndexOf("ERRTAG_") != -1)
@@ -243,7 +241,7 @@ namespace ixvevo.dae.service.client
 					if(ds.Tables[0].Columns.IndexOf("RID") > -1) 
 					{   
 						// runtume should report all applicable cases
-						redir.DocumentType = RedirectDocumentType.roleList;
+						redir.DocumentType = RedirectDocumentType.RoleDocument;
 						redir.RoleList = new RoleEntry[ds.Tables[0].Rows.Count];
 						for(int i=0; i<ds.Tables[0].Rows.Count; i++) 
 						{
@@ -259,15 +257,15 @@ namespace ixvevo.dae.service.client
 					}
 					else
 					{
-						redir.DocumentType = RedirectDocumentType.redirect;
+						redir.DocumentType = RedirectDocumentType.RedirectDocument;
 						redir.RedirectName = ds.Tables[0].Rows[0]["ResourceName"].ToString();
 						redir.RedirectHostname = ds.Tables[0].Rows[0]["Hostname"].ToString();
 						redir.RedirectPort = (int)ds.Tables[0].Rows[0]["Port"];
 						string addr;
-						if((ClientResourceConnectionMode)ds.Tables[0].Rows[0]["UseHostname"] != ClientResourceConnectionMode.UseHostname) // no dns-like hostname given? (domain\machine instead of a fully qualified name)
+						if((ClientResourceConnectionMode)ds.Tables[0].Rows[0]["UseHostname"] != ClientResourceConnectionMode.HostNameConnection) // no dns-like hostname given? (domain\machine instead of a fully qualified name)
 						{						
 							addr = ds.Tables[0].Rows[0]["Address"].ToString();
-							if((ClientResourceAddressingMode)ds.Tables[0].Rows[0]["DetectNetwork"] == ClientResourceAddressingMode.DetectAddress) // AddressList present?
+							if((ClientResourceAddressingMode)ds.Tables[0].Rows[0]["DetectNetwork"] == ClientResourceAddressingMode.SpecifiedSubnet) // AddressList present?
 							{
 								string clientnet = ds.Tables[0].Rows[0]["ClientNet"].ToString();
 								string clientmask = ds.Tables[0].Rows[0]["ClientMask"].ToString();
@@ -281,7 +279,7 @@ namespace ixvevo.dae.service.client
 									}
 									catch
 									{
-										redir.DocumentType = RedirectDocumentType.fault;
+										redir.DocumentType = RedirectDocumentType.Error;
 										redir.Fault = m_ResourceManager.GetString("ERROR_GATEWAY_SUBCONFIG");
 										string Fault_EN = m_ResourceManager.GetString("ERROR_GATEWAY_SUBCONFIG", this.cultureEn);
 										redir.Fault = redir.Fault.Replace("{1}", host);
@@ -375,7 +373,7 @@ namespace ixvevo.dae.service.client
 				catch (SqlException SQLe)
 				{
 					Fault = true;
-					redir.DocumentType = RedirectDocumentType.fault;
+					redir.DocumentType = RedirectDocumentType.Error;
 					redir.Fault = SQLe.Message;
 					if(redir.Fault.LastIndexOf("ERRTAG_") != -1)
 						redir.Fault = TagToLocalizedMessage(redir.Fault);
@@ -385,7 +383,7 @@ namespace ixvevo.dae.service.client
 				catch (Exception Em)
 				{
 					Fault = true;
-					redir.DocumentType = RedirectDocumentType.fault;
+					redir.DocumentType = RedirectDocumentType.Error;
 					redir.Fault = Scrub(Em.Message);
 					if(redir.Fault.LastIndexOf("ERRTAG_") != -1)
 						redir.Fault = TagToLocalizedMessage(redir.Fault);
@@ -395,15 +393,15 @@ namespace ixvevo.dae.service.client
 
 				if(Fault == false) 
 				{
-					redir.DocumentType = RedirectDocumentType.redirect;
+					redir.DocumentType = RedirectDocumentType.RedirectDocument;
 					redir.RedirectName = ds.Tables[0].Rows[0]["ResourceName"].ToString();
 					redir.RedirectHostname = ds.Tables[0].Rows[0]["Hostname"].ToString();
 					redir.RedirectPort = (int)ds.Tables[0].Rows[0]["Port"];
 					string addr;
-					if((ClientResourceConnectionMode)ds.Tables[0].Rows[0]["UseHostname"] != ClientResourceConnectionMode.UseHostname) // no dns-like hostname given? (domain\machine instead of a fully qualified name)
+					if((ClientResourceConnectionMode)ds.Tables[0].Rows[0]["UseHostname"] != ClientResourceConnectionMode.HostNameConnection) // no dns-like hostname given? (domain\machine instead of a fully qualified name)
 					{							
 						addr = ds.Tables[0].Rows[0]["Address"].ToString();
-						if((ClientResourceAddressingMode)ds.Tables[0].Rows[0]["DetectNetwork"] == ClientResourceAddressingMode.DetectAddress) // AddressList present?
+						if((ClientResourceAddressingMode)ds.Tables[0].Rows[0]["DetectNetwork"] == ClientResourceAddressingMode.SpecifiedSubnet) // AddressList present?
 						{
 							string clientnet = ds.Tables[0].Rows[0]["ClientNet"].ToString();
 							string clientmask = ds.Tables[0].Rows[0]["ClientMask"].ToString();
@@ -417,7 +415,7 @@ namespace ixvevo.dae.service.client
 								}
 								catch (Exception SE)
 								{
-									redir.DocumentType = RedirectDocumentType.fault;
+									redir.DocumentType = RedirectDocumentType.Error;
 									redir.Fault = m_ResourceManager.GetString("ERROR_GATEWAY_SUBCONFIG") + host
 										+ m_ResourceManager.GetString("ERROR_GATEWAY_SUBCONFIG2") + clientnet + "/" + clientmask + ": " + SE.Message;
 									return redir;
@@ -727,7 +725,7 @@ namespace ixvevo.dae.service.client
 
 				string sUser = null;
 					
-				if(DasObj.GetRdpUsers( inServer, ClientSyncPort, 3, ref activeSession, 
+				if(DasObj.GetRdpUsers( inServer, ClientSyncPort, 3, out activeSession, 
 					SyncTimeZone, TimeZone, user ) == true) 
 				{
 					fConnect = false;
@@ -802,7 +800,7 @@ namespace ixvevo.dae.service.client
 				ar = new ldapRoles(Uid, ToUPNOnly);
 				if(ar == null)
 				{
-					errorDoc.DocumentType = RedirectDocumentType.fault;
+					errorDoc.DocumentType = RedirectDocumentType.Error;
 					errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_VALIDATION");
 					string Fault_EN = m_ResourceManager.GetString("ERROR_AD_VALIDATION", cultureEn);
 					WriteToAuditLog(Uid, Fault_EN, 2);
@@ -815,7 +813,7 @@ namespace ixvevo.dae.service.client
 						// invalid user
 						if((ar.m_UserExists & 1) != 0)
 						{
-							errorDoc.DocumentType = RedirectDocumentType.fault;
+							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_VALIDATION");
 							string ErrorMessage = m_ResourceManager.GetString("ERROR_AD_VALIDATION", cultureEn);
 							WriteToAuditLog(Uid, ErrorMessage, 2);
@@ -825,7 +823,7 @@ namespace ixvevo.dae.service.client
 						// disabled account
 						if((ar.m_UserExists & 2) != 0)
 						{
-							errorDoc.DocumentType = RedirectDocumentType.fault;
+							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_DISABLED");
 							string ErrorMessage = m_ResourceManager.GetString("ERROR_AD_DISABLED", cultureEn);
 							WriteToAuditLog(Uid, ErrorMessage, 2);
@@ -835,7 +833,7 @@ namespace ixvevo.dae.service.client
 						// locked out account
 						if((ar.m_UserExists & 4) != 0)
 						{
-							errorDoc.DocumentType = RedirectDocumentType.fault;
+							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_LOCKEDOUT");
 							string ErrorMessage = m_ResourceManager.GetString("ERROR_AD_LOCKEDOUT", cultureEn);
 							WriteToAuditLog(Uid, ErrorMessage, 2);
@@ -845,7 +843,7 @@ namespace ixvevo.dae.service.client
 						// expired password
 						if((ar.m_UserExists & 16) != 0)
 						{
-							errorDoc.DocumentType = RedirectDocumentType.fault;
+							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_EXPIRED");
 							string ErrorMessage = m_ResourceManager.GetString("ERROR_AD_EXPIRED", cultureEn);
 							WriteToAuditLog(Uid, ErrorMessage, 2);
@@ -862,7 +860,7 @@ namespace ixvevo.dae.service.client
 			}
 			catch(Exception ADe)
 			{
-				errorDoc.DocumentType = RedirectDocumentType.fault;
+				errorDoc.DocumentType = RedirectDocumentType.Error;
 				errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_VALIDATION");
 				string ErrorMessage = m_ResourceManager.GetString("ERROR_AD_VALIDATION", cultureEn) + ": " + ADe.Message;
                 WriteToAuditLog(Uid, ErrorMessage, 2);

@@ -13,7 +13,6 @@ using System.Data;
 using System.Globalization;
 using System.Threading;
 using ixvevo.dae.shared;
-using ixvevo.dae.datatypes;
 
 namespace ixvevo.dae.service.resource
 {
@@ -179,7 +178,7 @@ namespace ixvevo.dae.service.resource
                         utility.SafeLen(Data.ActiveUsers.EventUser[0].Domain,64));
                     parms[17].Value = utility.DBCSNormalize(Data.ActiveUsers.EventUser[0].Domain, LCID);
                     parms[18] = new SqlParameter("@ClientAddress", SqlDbType.NVarChar, 
-                        utility.SafeLen(Data.ActiveUsers.EventUser[0].ClientComputer,20));
+                        utility.SafeLen(Data.ActiveUsers.EventUser[0].ClientAddress,20));
                     if (Data.ActiveUsers.EventUser[0].ClientAddress == "(*null)")
                         parms[18].Value = System.DBNull.Value;
                     else

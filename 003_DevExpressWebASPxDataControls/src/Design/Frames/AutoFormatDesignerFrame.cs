@@ -17,7 +17,6 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 	using EnvDTE;
 	using System.Web.UI;
 	using System.Web.UI.Design;
-	using DevExpress.Web.ASPxDataControls.Internal.Utils;
 	using DevExpress.Web.ASPxDataControls.Internal.Serializer;
 	using DevExpress.Web.ASPxDataControls;
 	using DevExpress.Web.ASPxDataControls.Design.Helpers;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Reflection;
-using DevExpress.Web.ASPxDataControls.Utils;
 
 namespace System.ComponentModel {
 	public class ASPxSerializationVisiblityAttribute : Attribute {

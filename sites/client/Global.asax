@@ -1,0 +1,1 @@
+<%@ Application Inherits="ixvevo.dae.service.client.Global" Language="C#" %>

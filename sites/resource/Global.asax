@@ -1,0 +1,1 @@
+<%@ Application Inherits="ixvevo.dae.service.resource.Global" Language="C#" %>

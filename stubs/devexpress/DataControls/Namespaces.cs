@@ -1,0 +1,24 @@
+// Stand-in: vendor namespaces the tree imports but takes no type from; one empty placeholder type each so the usings resolve.
+namespace DevExpress.Data { class NamespacePlaceholder { } }
+namespace DevExpress.Data.Browsing { class NamespacePlaceholder { } }
+namespace DevExpress.Data.Filtering { class NamespacePlaceholder { } }
+namespace DevExpress.Data.Filtering.Helpers { class NamespacePlaceholder { } }
+namespace DevExpress.Data.Helpers { class NamespacePlaceholder { } }
+namespace DevExpress.Design { class NamespacePlaceholder { } }
+namespace DevExpress.Design.SmartTag { class NamespacePlaceholder { } }
+namespace DevExpress.Design.UI { class NamespacePlaceholder { } }
+namespace DevExpress.Utils { class NamespacePlaceholder { } }
+namespace DevExpress.Utils.Design { class NamespacePlaceholder { } }
+namespace DevExpress.Utils.Text { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPclientControls { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxClasses { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxClasses.Internal { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxEditors { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxEditors.Internal { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxGridControls { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxHelper { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxHtmlEditor.Internal { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxTabControl { class NamespacePlaceholder { } }
+namespace DevExpress.Web.ASPxTextControls { class NamespacePlaceholder { } }
+namespace DevExpress.Web.Design { class NamespacePlaceholder { } }
+namespace DevExpress.Web.Internal { class NamespacePlaceholder { } }
