@@ -345,7 +345,7 @@ sealed class Session
 				w.Done(0xFD, affected >= 0 ? DONE_COUNT : 0, CMD_UPDATE, Math.Max(affected, 0));
 			}
 		}
-		catch (Exception e) when (e is MySqlException || e is RpcError)
+		catch (Exception e)
 		{
 			Fail(w, e, null);
 			w.Done(0xFD, DONE_ERROR, 0, 0);
@@ -360,7 +360,7 @@ sealed class Session
 		{
 			RpcBody(m, w, ref name);
 		}
-		catch (Exception e) when (e is MySqlException || e is RpcError)
+		catch (Exception e)
 		{
 			Fail(w, e, name);
 			w.Done(0xFE, DONE_ERROR, CMD_RPC, 0);
@@ -444,8 +444,10 @@ sealed class Session
 			for (int i = 0; i < outs.Count; i++)
 			{
 				TdsType t = outs[i].Type.ForReturn();
-				w.U8(0xAC); w.U16(pars.IndexOf(outs[i])); w.BVarChar(outs[i].Name); w.U8(1);
-				w.U32(0); w.U16(1); t.WriteInfo(w); t.WriteValue(w, values[i]);
+				Tds rv = new Tds();
+				rv.U8(0xAC); rv.U16(pars.IndexOf(outs[i])); rv.BVarChar(outs[i].Name); rv.U8(1);
+				rv.U32(0); rv.U16(1); t.WriteInfo(rv); t.WriteValue(rv, values[i]);
+				rv.M.WriteTo(w.M);
 			}
 		}
 		w.Done(0xFE, 0, CMD_RPC, 0);
@@ -577,7 +579,7 @@ sealed class Session
 				return (b.Length == 4 ? BitConverter.ToInt32(b) : ((long)BitConverter.ToInt32(b) << 32) | BitConverter.ToUInt32(b, 4)) / 10000m;
 			case 0x3D: case 0x3A: case 0x6F:
 				if (b.Length == 4) return new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b)).AddMinutes(BitConverter.ToUInt16(b, 2));
-				return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * 10000 / 0.3));
+				return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * 10000L / 0.3));
 			case 0x6A: case 0x6C:
 				int[] data = new int[4];
 				for (int i = 0; i < (b.Length - 1) / 4; i++) data[i] = BitConverter.ToInt32(b, 1 + 4 * i);

@@ -6,7 +6,8 @@ set -euo pipefail
 cd "$(dirname "$0")/../.."
 LOG=/tmp/sqlserver-standin.log
 if ! command -v mariadbd >/dev/null; then
-	DEBIAN_FRONTEND=noninteractive apt-get install -y -q mariadb-server >/dev/null
+	export DEBIAN_FRONTEND=noninteractive
+	apt-get install -y -q mariadb-server >/dev/null || { apt-get update -q >/dev/null && apt-get install -y -q mariadb-server >/dev/null; }
 fi
 if ! mariadb-admin -uroot ping >/dev/null 2>&1; then
 	mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
@@ -25,10 +26,10 @@ CREATE USER IF NOT EXISTS 'dae'@'localhost' IDENTIFIED BY 'dae';
 GRANT ALL PRIVILEGES ON dae.* TO 'dae'@'127.0.0.1', 'dae'@'localhost';
 SQL
 for f in database/*.sql; do
-	if [ -e "$f" ]; then mariadb -uroot dae < "$f"; fi
+	if [ -e "$f" ]; then mariadb -uroot --default-character-set=utf8mb4 dae < "$f"; fi
 done
 if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
-	dotnet build stubs/sqlserver/sqlserver.csproj -nologo -v q -clp:ErrorsOnly >/dev/null
+	dotnet build stubs/sqlserver/sqlserver.csproj -nologo -v q -clp:ErrorsOnly
 	setsid dotnet stubs/sqlserver/bin/Debug/sqlserver.dll >"$LOG" 2>&1 < /dev/null &
 	echo $! > /tmp/sqlserver-standin.pid
 	for i in $(seq 60); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 1; done

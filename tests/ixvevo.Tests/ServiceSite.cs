@@ -1,8 +1,10 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using Xunit;
 using Proxy = ixvevo.dae.autogen;
 
@@ -15,9 +17,21 @@ namespace ixvevo.Tests
 	// Reaching the service sites under xsp4 (port DAE_PORT, default 8080), the database behind them and the DAS stand-in's files.
 	static class ServiceSite
 	{
-		// The tests' own database access (COMMON connection string; once a SOAP proxy has run, Mono's System.Web
-		// configuration host answers ConfigurationManager.AppSettings in this process, and the App.config keys are gone).
-		const string Db = "Data Source=127.0.0.1,1433;Initial Catalog=dae;User ID=dae;Password=dae";
+		// Mono: the first read of the web services settings (which every SOAP proxy does) swaps ConfigurationManager's
+		// configuration system for System.Web's, which does not see App.config; the library in this process (database)
+		// then finds no connection strings. Read them once here and put the client's configuration system back.
+		static ServiceSite()
+		{
+			FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+			object own = system.GetValue(null);
+			object unused = System.Web.Services.Configuration.WebServicesSection.Current;
+			system.SetValue(null, own);
+		}
+
+		static string Db
+		{
+			get { return ConfigurationManager.AppSettings["globalConnectionString"]; }
+		}
 
 		public static string Base
 		{
