@@ -14,20 +14,20 @@ namespace ixvevo.Tests
 	// The client service (004) through the web client's SOAP proxy against the site under xsp4, and the rules it rests on.
 	public class ClientServiceTests
 	{
-		// seeded by database/ (see /work/notes/data.md)
+		// seeded by database/3-seed.sql
 		const int OfficeDepth = 8;
 		const string Motd = "Welcome to the EXAMPLE remote desktops.";
 
-		const string Uid = "EXAMPLE\\";
+		const string Domain = "EXAMPLE\\";
 
 		static Proxy.RedirectDocument Ask(string user)
 		{
-			return ServiceSite.Client().RequestRedirectL(Uid + user, 1033, "services-test", ServiceSite.Utc());
+			return ServiceSite.Client().RequestRedirectL(Domain + user, 1033, "services-test", ServiceSite.Utc());
 		}
 
 		static Proxy.RedirectDocument AskForRole(string user, string role)
 		{
-			return ServiceSite.Client().RequestRedirectByRoleL(Uid + user, role, 1033, "services-test", ServiceSite.Utc());
+			return ServiceSite.Client().RequestRedirectByRoleL(Domain + user, role, 1033, "services-test", ServiceSite.Utc());
 		}
 
 		[Fact]
@@ -71,7 +71,7 @@ namespace ixvevo.Tests
 			Proxy.RedirectDocument doc = Ask(user);
 			Assert.Equal(Proxy.RedirectDocumentType.Error, doc.DocumentType);
 			Assert.Equal(text, doc.Fault);
-			Assert.True(ServiceSite.Audited(last, Uid + user, "Logon request of user " + Uid + user + ": " + text));
+			Assert.True(ServiceSite.Audited(last, Domain + user, "Logon request of user " + Domain + user + ": " + text));
 		}
 
 		// The DAS stand-in reports bob's session on ws-eng-1: every try resyncs the resource, then the request fails.
