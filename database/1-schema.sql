@@ -68,7 +68,8 @@ CREATE TABLE RoleMembers (
 );
 
 -- Resources as their agents register them (usp_dae_register): the last event and the active
--- user. SyncPending is set by usp_dae_setSyncInfo and cleared by the next registration.
+-- user. SyncPending and SyncSent (when the resync was sent) are set by usp_dae_setSyncInfo and
+-- cleared by the next registration.
 CREATE TABLE Resources (
 	ResourceID		VARCHAR(128) NOT NULL PRIMARY KEY,
 	ResourceName		VARCHAR(64) NOT NULL,
@@ -85,6 +86,7 @@ CREATE TABLE Resources (
 	LastReason		INT NULL,
 	LastSeen		DATETIME NULL,
 	SyncPending		INT NOT NULL DEFAULT 0,
+	SyncSent		DATETIME(6) NULL,
 	Description		TEXT NULL,
 	ExternalHostName	VARCHAR(64) NULL,
 	ExternalNWAddress	VARCHAR(32) NULL,

@@ -44,9 +44,10 @@ END //
 -- A redirect for a user (uid: principal name; membership: 'g1|g2|'). With several desktop roles
 -- and no role asked for, the role list (RID, REXT, PUBLIC). Otherwise a free resource of the role
 -- (online, with no active user or with this user's own session): first the user's own session,
--- then those not waiting for a resync, then the one seen longest ago; and, when the role has a
--- policy, the policy as a second result set. Signals ERRTAG_USER_NOROLE when the user has no such role and
--- ERRTAG_USER_OOR when no resource of the role is free.
+-- then those not waiting for a resync, then those resynced longest ago, then the one seen longest
+-- ago; and, when the role has a policy, the policy as a second result set. Signals
+-- ERRTAG_USER_NOROLE when the user has no such role and ERRTAG_USER_OOR when no resource of the
+-- role is free.
 DROP PROCEDURE IF EXISTS usp_dae_getredirect //
 CREATE PROCEDURE usp_dae_getredirect(IN `uid` VARCHAR(255), IN `role` VARCHAR(64), IN `membership` TEXT, IN `Agent` VARCHAR(64), IN `LCID` INT)
 BEGIN
@@ -88,7 +89,7 @@ BEGIN
 		SELECT s.ResourceID INTO chosenResource
 		FROM Resources s JOIN ResourceRoles rr ON rr.ResourceID = s.ResourceID
 		WHERE rr.RID = chosenRole AND s.Online = 1 AND (s.UserName IS NULL OR s.UPN = TRIM(`uid`))
-		ORDER BY (s.UserName IS NULL), s.SyncPending, s.LastSeen, s.ResourceName
+		ORDER BY (s.UserName IS NULL), s.SyncPending, s.SyncSent, s.LastSeen, s.ResourceName
 		LIMIT 1;
 		IF chosenResource IS NULL THEN
 			DROP TEMPORARY TABLE IF EXISTS tmp_userroles;
@@ -169,7 +170,7 @@ BEGIN
 		s.Port = IFNULL(NULLIF(`ServicePort`, 0), s.Port),
 		s.Online = (IFNULL(`Event`, 0) <> 2),
 		s.LastEvent = `Event`, s.LastReason = `Reason`, s.LastSeen = IFNULL(`Timestamp`, NOW()),
-		s.SyncPending = 0,
+		s.SyncPending = 0, s.SyncSent = NULL,
 		s.Description = `Description`, s.ExternalHostName = `ExternalHostName`, s.ExternalNWAddress = `ExternalNWAddress`,
 		s.SerialNumber = `SerialNumber`, s.AssetTag = `AssetTag`, s.HardwareAddress = `HardwareAddress`,
 		s.SubnetMasks = `SubnetMasks`, s.Gateways = `Gateways`,
@@ -211,12 +212,13 @@ BEGIN
 	FROM AdminConfigurations a;
 END //
 
--- A resync was sent to the resource at IP: with Hard = 1 it comes last in redirects until its
--- agent registers again; Hard = 0 changes nothing.
+-- A resync was sent to the resource at IP: with Hard = 1 it comes last in redirects, after those
+-- resynced before it, until its agent registers again; Hard = 0 changes nothing.
 DROP PROCEDURE IF EXISTS usp_dae_setSyncInfo //
 CREATE PROCEDURE usp_dae_setSyncInfo(IN `IP` VARCHAR(64), IN `Hard` INT)
 BEGIN
-	UPDATE Resources s SET s.SyncPending = IF(IFNULL(`Hard`, 1) <> 0, 1, s.SyncPending)
+	UPDATE Resources s SET s.SyncPending = IF(IFNULL(`Hard`, 1) <> 0, 1, s.SyncPending),
+		s.SyncSent = IF(IFNULL(`Hard`, 1) <> 0, NOW(6), s.SyncSent)
 	WHERE s.Address = TRIM(`IP`);
 END //
 

@@ -90,7 +90,7 @@ namespace ixvevo.Tests
 			finally
 			{
 				File.WriteAllText(ServiceSite.DasSessions, sessions);
-				ServiceSite.Sql("UPDATE Resources SET SyncPending = 0 WHERE Address = '127.0.0.21'");
+				ServiceSite.Sql("UPDATE Resources SET SyncPending = 0, SyncSent = NULL WHERE Address = '127.0.0.21'");
 			}
 			Assert.Equal(Proxy.RedirectDocumentType.Error, doc.DocumentType);
 			Assert.Equal("No resource is available to connect to. Please try again later.", doc.Fault);
@@ -98,6 +98,27 @@ namespace ixvevo.Tests
 			Assert.Equal(11, calls.Split('\n').Count(l => l.StartsWith("GetRdpUsers 127.0.0.21 ")));
 			Assert.Equal(11, calls.Split('\n').Count(l => l.StartsWith("Submit 127.0.0.21 ")));
 			Assert.True(ServiceSite.Audited(last, "EXAMPLE\\bob", "Logon request of user EXAMPLE\\bob: No usable resource was found for user EXAMPLE\\bob after all retries."));
+		}
+
+		// ws-office-2 was resynced earlier; the DAS stand-in reports a session on ws-office-1: the retry moves on to ws-office-2.
+		[Fact]
+		public void ARetryMovesOnPastTheResourceItJustResynced()
+		{
+			string sessions = File.Exists(ServiceSite.DasSessions) ? File.ReadAllText(ServiceSite.DasSessions) : "";
+			Proxy.RedirectDocument doc;
+			ServiceSite.Sql("CALL usp_dae_setSyncInfo('127.0.0.12', 1)");
+			File.WriteAllText(ServiceSite.DasSessions, sessions + "127.0.0.11 EXAMPLE\\alice\n");
+			try
+			{
+				doc = Ask("alice");
+			}
+			finally
+			{
+				File.WriteAllText(ServiceSite.DasSessions, sessions);
+				ServiceSite.Sql("UPDATE Resources SET SyncPending = 0, SyncSent = NULL WHERE Address IN ('127.0.0.11', '127.0.0.12')");
+			}
+			Assert.Equal(Proxy.RedirectDocumentType.RedirectDocument, doc.DocumentType);
+			Assert.Equal("127.0.0.12", doc.RedirectAddress);
 		}
 
 		[Fact]
