@@ -15,21 +15,22 @@
 		Grid.DataBind();
 		Lookup.EditorProperties.ListDataSource = people;
 	}
+	// The button is the form's submit button (Default); its click shows what the editors took from the post back.
 	void Button_Click(object sender, EventArgs e) {
-		Result.Text = "Clicked";
+		Result.Text = string.Format("Clicked: date {0:d}, calendar {1:d}, radio {2}, lookup {3}", DateEdit.Value, Calendar.Value, Radio.SelectedIndex, Lookup.SelectedIndex);
 	}
 </script>
 <html>
 <head><title>Data controls example</title></head>
 <body>
 <form id="Form" runat="server">
-	<dx:ASPxButton ID="Button" runat="server" Text="Post back" OnClick="Button_Click" />
+	<dx:ASPxButton ID="Button" runat="server" Text="Post back" Default="true" OnClick="Button_Click" />
 	<asp:Label ID="Result" runat="server" />
 	<dx:ASPxRadioButtonList ID="Radio" runat="server">
 		<EditorProperties>
 			<Items>
-				<dx:EditorListItem Text="One" Value="1" />
-				<dx:EditorListItem Text="Two" Value="2" />
+				<dx:EditorListItem Text="One" Value="System.Int32:1" />
+				<dx:EditorListItem Text="Two" Value="System.Int32:2" />
 			</Items>
 		</EditorProperties>
 	</dx:ASPxRadioButtonList>

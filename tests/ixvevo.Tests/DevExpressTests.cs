@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using DevExpress.Web.ASPxDataControls;
@@ -141,6 +142,27 @@ namespace ixvevo.Tests
 			ButtonBar restored = RoundTrip(pager, new ButtonBar());
 			Assert.Equal(VerticalPosition.Top, restored.VerticalPosition);
 			Assert.Equal(ButtonBarType.Pager, restored.ButtonBarType);
+		}
+
+		// The example page (examples/devexpress, which scripts/test serves on DX_PORT, default 8081) posted back: the tree's
+		// editors take the posted fields and render them, its default button's click reads them, and a day picked in the
+		// calendar sheet becomes the calendar's value.
+		[Fact]
+		public void EditorsTakeThePostedValuesAndRenderThem()
+		{
+			Browser b = new Browser { Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("DX_PORT") ?? "8081"), FormPath = "/Default.aspx" };
+			b.Get("/Default.aspx");
+			string page = b.Post("Button", "Post back", "Radio", "1", "DateEdit", "12/24/2026", "Lookup", "2");
+			Assert.Contains("Clicked: date 12/24/2026, calendar , radio 1, lookup 2", page);
+			Assert.Contains("checked", Browser.Attributes(Regex.Match(page, "<input name=\"Radio\" id=\"Radio1\"[^>]*>").Value).Keys);
+			Assert.DoesNotContain("checked", Browser.Attributes(Regex.Match(page, "<input name=\"Radio\" id=\"Radio0\"[^>]*>").Value).Keys);
+			Assert.StartsWith("12/24/2026", Browser.Attributes(Regex.Match(page, "<input [^>]*name=\"DateEdit\"[^>]*>").Value)["value"]);
+			Assert.Contains("<option value=\"2\" selected=\"selected\">", page);
+
+			int day = (new DateTime(2026, 12, 20) - new DateTime(2000, 1, 1)).Days;
+			page = b.Post("__EVENTTARGET", "CalendarSheet", "__EVENTARGUMENT", day.ToString());
+			Assert.StartsWith("12/20/2026", Browser.Attributes(Regex.Match(page, "<input [^>]*name=\"Calendar\"[^>]*>").Value)["value"]);
+			Assert.StartsWith("12/24/2026", Browser.Attributes(Regex.Match(page, "<input [^>]*name=\"DateEdit\"[^>]*>").Value)["value"]);
 		}
 	}
 }

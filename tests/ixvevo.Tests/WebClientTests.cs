@@ -18,6 +18,8 @@ namespace ixvevo.Tests
 		public CookieContainer Jar = new CookieContainer();
 		public string UserAgent = IE6;
 		public string Page = "";
+		public string Site = Base;
+		public string FormPath = "/webclient/Default.aspx";
 
 		public string Get(string path) { return Send(path, null); }
 
@@ -31,7 +33,7 @@ namespace ixvevo.Tests
 			for (int i = 0; i < fields.Length; i += 2) {
 				if (fields[i + 1] == null) form.Remove(fields[i]); else form[fields[i]] = fields[i + 1];
 			}
-			return Send("/webclient/Default.aspx", string.Join("&", form.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
+			return Send(FormPath, string.Join("&", form.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
 		}
 
 		public string Login(string user, params string[] fields)
@@ -41,7 +43,7 @@ namespace ixvevo.Tests
 
 		string Send(string path, string body)
 		{
-			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Base + path);
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Site + path);
 			request.UserAgent = UserAgent;
 			request.Headers["Accept-Language"] = "en-US";
 			request.CookieContainer = Jar;

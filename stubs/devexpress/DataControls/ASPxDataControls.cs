@@ -5,6 +5,7 @@
 // enums, delegates and event arguments named by the tree.
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
@@ -53,6 +54,8 @@ public class ASPxDataController : ASPxWebControlBase {
 	public int IndexOf(DataControllerRow row) { return -1; }
 }
 // Date editors: the visible month and the calendar sheet (a plain Calendar) that the tree's date edit puts in its popup.
+// A posted text is parsed in the page's culture; a day picked in the sheet becomes the Value. On a post back the sheet is
+// created at Load, so that its day links find it.
 public class ASPxDateEditBase : ASPxEditorBase {
 	Control calendarSheet;
 	public ASPxDateEditBase() { }
@@ -70,7 +73,19 @@ public class ASPxDateEditBase : ASPxEditorBase {
 		c.Width = GetCalendarWidth();
 		c.Height = GetCalendarHeight();
 		c.ControlStyle.CopyFrom(GetCalendarSheetStyle());
+		c.SelectionChanged += delegate { Value = c.SelectedDate; };
 		calendarSheet = c;
+	}
+	protected override void OnLoad(EventArgs e) {
+		base.OnLoad(e);
+		if(Page.IsPostBack) CreateControlHierarchy(EditMode);
+	}
+	protected override void PrepareControlHierarchy(bool editMode) {
+		if(calendarSheet != null) ((System.Web.UI.WebControls.Calendar)calendarSheet).SelectedDate = Value is DateTime ? (DateTime)Value : DateTime.MinValue;
+	}
+	protected override void LoadPostedValue(string text) {
+		DateTime date;
+		Value = DateTime.TryParse(text, GetCurrentCulture(), DateTimeStyles.None, out date) ? (object)date : null;
 	}
 	protected override void CreateControlHierarchy(bool editMode) {
 		if(editMode && !fControlsCreated) {
@@ -96,8 +111,9 @@ public class ASPxDropDownListBase : ASPxListEditBase {
 	protected ASPxDropDownListBase(EditorProperties editorProperties, bool editMode) : base(editorProperties, editMode) { }
 	protected virtual void DataBindInternal(bool rebind, bool lockValue) { }
 }
-// Base of the editors: holds Value and the EditorProperties, and runs pre-render and render into the tree's editor overrides.
-public class ASPxEditorBase : ASPxWebControl {
+// Base of the editors: holds Value and the EditorProperties, runs pre-render and render into the tree's editor overrides,
+// and takes the field posted under its UniqueID into Value.
+public class ASPxEditorBase : ASPxWebControl, IPostBackDataHandler {
 	EditorProperties editorProperties;
 	bool standAlone = true;
 	protected bool fControlsCreated;
@@ -136,7 +152,7 @@ public class ASPxEditorBase : ASPxWebControl {
 	protected internal virtual bool SupportEditMode() { return true; }
 	protected internal virtual bool SupportViewMode() { return true; }
 	protected override LookAndFeel GetLookAndFeel() { return EditorProperties.LookAndFeel; }
-	bool EditMode { get { return fEditMode && SupportEditMode(); } }
+	protected bool EditMode { get { return fEditMode && SupportEditMode(); } }
 	protected override void OnPreRenderInternal(EventArgs e) {
 		base.OnPreRenderInternal(e);
 		PreRenderPattern(EditMode, false);
@@ -185,6 +201,19 @@ public class ASPxEditorBase : ASPxWebControl {
 	protected virtual void ProcessRequest() { }
 	public void ProcessRequestByPattern() { ProcessRequest(); }
 	public void RaiseEditValueChangedEvent() { }
+	bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection) {
+		string text = postCollection[postDataKey];
+		if(text == null) return false;
+		object value = Value;
+		LoadPostedValue(text);
+		return !object.Equals(value, Value);
+	}
+	void IPostBackDataHandler.RaisePostDataChangedEvent() { RaiseEditValueChangedEvent(); }
+	protected virtual void LoadPostedValue(string text) { Value = text; }
+	protected override void TrackViewState() {
+		base.TrackViewState();
+		((IStateManager)EditorProperties).TrackViewState();
+	}
 	protected override object SaveViewState() { return new object[] { base.SaveViewState(), ((IStateManager)EditorProperties).SaveViewState() }; }
 	protected override void LoadViewState(object savedState) {
 		object[] states = savedState as object[];
@@ -202,7 +231,7 @@ public class ASPxLabel : ASPxEditorBase {
 public class ASPxListBox : ASPxListEditBase {
 	internal ASPxListBox(EditorProperties p, bool editMode) : base(p, editMode) { }
 }
-// List editors: the selected index is the index of Value among the properties' items.
+// List editors: the selected index is the index of Value among the properties' items; they post the selected index.
 public class ASPxListEditBase : ASPxEditorBase {
 	protected ASPxListEditBase() { }
 	protected ASPxListEditBase(EditorProperties editorProperties, bool editMode) : base(editorProperties, editMode) { }
@@ -210,6 +239,10 @@ public class ASPxListEditBase : ASPxEditorBase {
 	public int SelectedIndex {
 		get { return Items.IndexOfValue(Value); }
 		set { Value = value >= 0 && value < Items.Count ? Items[value].Value : null; }
+	}
+	protected override void LoadPostedValue(string text) {
+		int index;
+		SelectedIndex = int.TryParse(text, out index) ? index : -1;
 	}
 	protected virtual bool HasDefaultItem() { return false; }
 	protected virtual bool HasUnboundItem() { return false; }

@@ -1,5 +1,6 @@
 // Stand-in for the vendor runtime's Collection and CollectionItem (namespace DevExpress.Web), written from the tree's
-// calls: an owned list of items whose view state is the list of its items' StateManager states.
+// calls: an owned list of items whose view state is the list of its items' StateManager states (with their types
+// where the collection asks for them).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -48,13 +49,21 @@ public class Collection : CollectionBase, IStateManager {
 	}
 	object IStateManager.SaveViewState() {
 		object[] states = new object[Count];
-		for(int i = 0; i < Count; i++) states[i] = ((IStateManager)List[i]).SaveViewState();
+		for(int i = 0; i < Count; i++) {
+			states[i] = ((IStateManager)List[i]).SaveViewState();
+			if(NeedSaveCollectionItemType()) states[i] = new Pair(List[i].GetType().AssemblyQualifiedName, states[i]);
+		}
 		return states;
 	}
+	// Items beyond those the page created again (such as items bound from data) are created from the saved state.
 	void IStateManager.LoadViewState(object state) {
 		object[] states = state as object[];
 		if(states == null) return;
-		for(int i = 0; i < states.Length && i < Count; i++) ((IStateManager)List[i]).LoadViewState(states[i]);
+		for(int i = 0; i < states.Length; i++) {
+			Pair typed = NeedSaveCollectionItemType() ? (Pair)states[i] : null;
+			if(i >= Count) Add((CollectionItem)Activator.CreateInstance(typed != null ? Type.GetType((string)typed.First) : GetItemType(), true));
+			((IStateManager)List[i]).LoadViewState(typed != null ? typed.Second : states[i]);
+		}
 	}
 }
 // One item of a Collection: view state through the tree's StateManager.
