@@ -69,7 +69,6 @@ public class ASPxDateEditBase : ASPxEditorBase {
 		System.Web.UI.WebControls.Calendar c = new System.Web.UI.WebControls.Calendar();
 		c.ID = ID + "Sheet";
 		c.VisibleDate = VisibleDate;
-		if(Value is DateTime) c.SelectedDate = (DateTime)Value;
 		c.Width = GetCalendarWidth();
 		c.Height = GetCalendarHeight();
 		c.ControlStyle.CopyFrom(GetCalendarSheetStyle());
@@ -80,6 +79,7 @@ public class ASPxDateEditBase : ASPxEditorBase {
 		base.OnLoad(e);
 		if(Page.IsPostBack) CreateControlHierarchy(EditMode);
 	}
+	// The sheet shows the Value, also where the sheet's own view state holds an older selection.
 	protected override void PrepareControlHierarchy(bool editMode) {
 		if(calendarSheet != null) ((System.Web.UI.WebControls.Calendar)calendarSheet).SelectedDate = Value is DateTime ? (DateTime)Value : DateTime.MinValue;
 	}
@@ -202,10 +202,8 @@ public class ASPxEditorBase : ASPxWebControl, IPostBackDataHandler {
 	public void ProcessRequestByPattern() { ProcessRequest(); }
 	public void RaiseEditValueChangedEvent() { }
 	bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection) {
-		string text = postCollection[postDataKey];
-		if(text == null) return false;
 		object value = Value;
-		LoadPostedValue(text);
+		LoadPostedValue(postCollection[postDataKey]);
 		return !object.Equals(value, Value);
 	}
 	void IPostBackDataHandler.RaisePostDataChangedEvent() { RaiseEditValueChangedEvent(); }
