@@ -176,9 +176,9 @@ public class BackgroundSearch
 		}
 		root.Close();
 		//make it faster.
-		if (PropertiesToLoad.Length != 1 &&  PropertiesToLoad[0]!="")
+		if (PropertiesToLoad.Length > 1 || (PropertiesToLoad.Length == 1 && PropertiesToLoad[0]!=""))
 			searcher.PropertiesToLoad.AddRange(PropertiesToLoad);
-		searcher.SizeLimit=PageSize;
+		searcher.SizeLimit=0;
 		//Turn on paging.
 		searcher.PageSize=PageSize;
 		//setting the ServerLimit is supposed to speed things up too. Don't use it before finding the lockouttime though.
@@ -187,6 +187,8 @@ public class BackgroundSearch
 		searcher.ServerTimeLimit=new TimeSpan(0,0,m_ServerTimeLimit);
 		searcher.ReferralChasing=ReferralChasingOption.External|ReferralChasingOption.Subordinate;
 		SearchResultCollection results=searcher.FindAll();
+		try
+		{
 		int cntr=0;
 		bool sendbatch=false;
 		string domNameTest="";
@@ -279,7 +281,7 @@ public class BackgroundSearch
 					else if (Convert.ToBoolean(pwdate & flags))
 						userEnabled=false;
 				}
-				else if (res.Properties.Contains("lockoutTime"))
+				if (res.Properties.Contains("lockoutTime"))
 				{
 					if(Convert.ToInt64(res.Properties["lockoutTime"][0]) != 0)
 					{
@@ -291,13 +293,16 @@ public class BackgroundSearch
 							userEnabled=false;
 					}
 				}
-				else if (res.Properties.Contains("accountexpires"))
+				if (res.Properties.Contains("accountexpires"))
 				{
 					dt=Convert.ToInt64(res.Properties["accountExpires"][0]);
-					ed=(DateTime.FromFileTime(dt)).ToShortDateString();
-					ecv=System.DateTime.Now.CompareTo(DateTime.FromFileTime(dt));
-					if (ed!="12/31/1600" && ecv==1)
-						userEnabled=false;
+					if (dt != 0 && dt != Int64.MaxValue)
+					{
+						ed=(DateTime.FromFileTime(dt)).ToShortDateString();
+						ecv=System.DateTime.Now.CompareTo(DateTime.FromFileTime(dt));
+						if (ed!="12/31/1600" && ecv==1)
+							userEnabled=false;
+					}
 				}
 				if (userEnabled)
 				{	
@@ -316,6 +321,7 @@ public class BackgroundSearch
 								if (res.Properties["adsPath"][0].ToString().ToUpper().IndexOf("DC=")>=0)
 								{
 									domNameTest=domNameTest.Substring(domNameTest.IndexOf("DC="));
+									if (domNameTest.IndexOf(",")>=0)
 									domNameTest=domNameTest.Substring(0,domNameTest.IndexOf(","));	
 									domNameTest=domNameTest.Substring(domNameTest.IndexOf("=")+1);
 								}
@@ -435,10 +441,13 @@ public class BackgroundSearch
 		m_finishedSearch=true;
 		//Call the event one LAST time to pickup leftovers.
 		onResultFound(dv, m_finishedSearch);
-		
+		}
+		finally
+		{
 		results.Dispose();
 
 		searcher.Dispose();
+		}
 	}
 }
 }
