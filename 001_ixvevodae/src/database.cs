@@ -26,10 +26,10 @@ namespace ixvevo.dae
 		#region CLASS VARIABLES
 		/// <summary>
 		/// Shared by every instance and by the static GetConnectionString overloads, which use it
-		/// for their error text; only the first constructor to run, while culInfo is still null,
-		/// assigns it.
+		/// for their error text; it is created when the class loads and assigned again by the
+		/// first constructor to run, while culInfo is still null.
 		/// </summary>
-		internal static ResourceManager RM = null;
+		internal static ResourceManager RM = new ResourceManager("localizations",Assembly.GetExecutingAssembly());
 		/// <summary>
 		/// Also acts as the run-once guard: the constructors set up the culture and RM only while
 		/// this is null.
@@ -345,7 +345,7 @@ namespace ixvevo.dae
 
 					// Detaches the parameters so the caller can add the same array to another
 					// command, since a SqlParameter can belong to only one collection at a time;
-					// this step does not run when execution throws.
+					// when execution throws, the finally block clears them instead.
 					Cmd.Parameters.Clear();
 				}
 
@@ -365,6 +365,7 @@ namespace ixvevo.dae
 			{
 				if(Cmd != null)
 				{
+					Cmd.Parameters.Clear();
 					if(Cmd.Connection != null)
 					{
 						Cmd.Connection.Close();
@@ -398,6 +399,7 @@ namespace ixvevo.dae
 							try
 							{
 								repeat = false;
+								ds.Reset();
 								// Fill adds one table to ds for each result set; the same ds is
 								// returned to the caller.
 								dAdapter.Fill(ds);
@@ -438,6 +440,7 @@ namespace ixvevo.dae
 			{
 				if(Cmd != null)
 				{
+					Cmd.Parameters.Clear();
 					if(Cmd.Connection != null)
 					{
 						 Cmd.Connection.Close();
