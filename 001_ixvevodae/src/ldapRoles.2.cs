@@ -197,7 +197,7 @@ namespace ixvevo.dae
         {
             get
             {
-                if (m_userName.Contains("@"))
+                if (this.m_UserIDsArray[0].Contains("@"))
                 {
                     return this.m_UserIDsArray[0];
                 }
@@ -213,7 +213,7 @@ namespace ixvevo.dae
         {
             get
             {
-                if (m_userName.Contains("@"))
+                if (this.m_UserIDsArray[0].Contains("@"))
                 {
                     return this.m_UserIDsArray[1];
                 }
@@ -235,7 +235,7 @@ namespace ixvevo.dae
             {
                 this.LoadGroups();
             }
-            return (this.Groups.IndexOf(GroupName.ToLower()) >= 0);
+            return (this.Groups != null) && (this.Groups.IndexOf(GroupName.ToLower()) >= 0);
         }
 
         /// <summary>
@@ -627,8 +627,8 @@ namespace ixvevo.dae
 						{
 							result = result_loopVariable;
 							adrEntry = result.GetDirectoryEntry();
-							// Each member DN is bound to learn its class; a non-user member is
-							// appended by the value of its first RDN. For example, 'cn=team
+							// Each member DN is bound to learn its class; a non-user member not yet
+							// in the list is appended by the value of its first RDN. For example, 'cn=team
 							// a,ou=staff,...' adds 'team a', which extends this walk.
 							foreach (string user in adrEntry.Properties["member"])
 							{
@@ -637,15 +637,26 @@ namespace ixvevo.dae
 								if (x.SchemaClassName.ToString().ToLower() != "user")
 								{
 									ou = user.ToString().ToLower().Split(new[] { ',' });
-									MembersGroups.Add(ou[0].Split(new[] { '=' })[1].ToString());
+									string member = ou[0].Split(new[] { '=' })[1].ToString();
+									if (!MembersGroups.Contains(member))
+									{
+										MembersGroups.Add(member);
+									}
 								}
+								x.Dispose();
 							}
+							adrEntry.Dispose();
 						}
 					}
 				}
 				catch (Exception Exc)
 				{
 					throw new EDAE_Exception(Exc.Message);
+				}
+				finally
+				{
+					results.Dispose();
+					oDirSearcher.Dispose();
 				}
 
 				// At the end of the work list, the application group counts when any collected
@@ -676,6 +687,7 @@ namespace ixvevo.dae
 					}
 				}
 			}
+            root.Dispose();
             return PersonalGroups;
         }
 
@@ -733,6 +745,10 @@ namespace ixvevo.dae
                 cnFilter = "(|(&(objectclass=user)(userPrincipalName=" + escapedUserName +"))(&(objectclass=Person)(uid=" + escapedUserName + ")))";
             }
 
+            if (oDirEntry != null)
+            {
+                oDirEntry.Dispose();
+            }
             oDirEntry = new DirectoryEntry(m_strSearchPath);
             oDirEntry.AuthenticationType = AuthenticationTypes.ReadonlyServer;
 
@@ -913,7 +929,8 @@ namespace ixvevo.dae
                         if (result.Properties["adsPath"][0].ToString().ToUpper().IndexOf("DC=") >= 0)
                         {
                             Uid = Uid.Substring(Uid.IndexOf("DC="));
-                            Uid = Uid.Substring(0, Uid.IndexOf(","));
+                            if (Uid.IndexOf(",") >= 0)
+                                Uid = Uid.Substring(0, Uid.IndexOf(","));
                             Uid = Uid.Substring(Uid.IndexOf("=") + 1);
                         }
                     }
@@ -965,7 +982,7 @@ namespace ixvevo.dae
                 }
             }
             
-            if (result.Properties.Contains("memberOf"))
+            if (result != null && result.Properties.Contains("memberOf"))
             {
                 // The nested lookup runs only when no application group matched directly.
                 if (!ADGroups(result))
