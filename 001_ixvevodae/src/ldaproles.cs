@@ -43,6 +43,7 @@ namespace ixvevo.dae {
                 m_LDAPConfiguration[7] = ((string)(var.GetValue("PBOUserRoles")));
                 m_LDAPConfiguration[8] = ((string)(var.GetValue("PBODomains")));
                 m_LDAPConfiguration[9] = ((string)(var.GetValue("PBOTrusted")));
+                var.Close();
                 
 				return m_LDAPConfiguration;
 			}
