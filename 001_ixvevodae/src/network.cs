@@ -13,13 +13,19 @@ namespace ixvevo.dae
 	//</summary>
 	public class network
 	{
+		private static readonly object channelLock = new object();
+		private static int channelUsers = 0;
+
 		public network()
 		{
 		}
 
 		public static void Resync(string ResourceAddress, string Uid,  string Reason,string Dsn, bool HardSync)
 		{
-            TcpChannel oTCPChannel = (TcpChannel)ChannelServices.GetChannel("dae_shared_nwc_10062005"); 
+            TcpChannel oTCPChannel;
+            lock(channelLock)
+            {
+            oTCPChannel = (TcpChannel)ChannelServices.GetChannel("dae_shared_nwc_10062005"); 
             if(oTCPChannel==null)
             {
                 System.Collections.IDictionary   _properties = new System.Collections.Hashtable(); 
@@ -28,6 +34,8 @@ namespace ixvevo.dae
                 _properties["typeFilterLevel"]   = "Full";
                 oTCPChannel = new TcpChannel(_properties, null, null);
                 ChannelServices.RegisterChannel(oTCPChannel);
+            }
+            channelUsers++;
             }
 			try
 			{
@@ -57,14 +65,14 @@ namespace ixvevo.dae
 					sync.Submit(ResourceAddress.Trim(),iPort);
 
 					{
-						using(database d = new database()){
+						using(database d = new database(Dsn)){
 							SqlParameter [] pm= 
 												{
 													new SqlParameter("@IP", System.Data.SqlDbType.VarChar, ResourceAddress.Trim().Length),
 													new SqlParameter("@Hard",System.Data.SqlDbType.Bit)
 												};
 							pm[0].Value=ResourceAddress.Trim();
-							pm[1].Value=1;
+							pm[1].Value=HardSync;
 							d.ExecuteNonQuery("usp_dae_setSyncInfo",pm);
 							for(int i=0;i<pm.Length;++i) pm[i]=null;
 							pm=null;
@@ -74,7 +82,11 @@ namespace ixvevo.dae
 			}
             finally
             {
-                ChannelServices.UnregisterChannel(oTCPChannel);
+                lock(channelLock)
+                {
+                    if(--channelUsers == 0)
+                        ChannelServices.UnregisterChannel(oTCPChannel);
+                }
             }
 		}
 
@@ -113,6 +125,8 @@ namespace ixvevo.dae
 			Socket udpsock = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 			try
 			{
+			try
+			{
 				TargetIp=IPAddress.Parse(ResourceName.Trim());
 			}
 			catch
@@ -133,6 +147,11 @@ namespace ixvevo.dae
 			udpsock.SendTo(bys, EPIp);
 			
 			return true;
+			}
+			finally
+			{
+				udpsock.Close();
+			}
 		}
 
 		public static string ToIp(string hostname)
