@@ -26,7 +26,7 @@ namespace ixvevo.dae.webclient
 		protected void Application_Start(Object sender, EventArgs e)
 		{
 			// instruct the application to use secured sockets
-			ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls;
+			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
 
             RemoteCertificateValidationCallback priorPolicy = ServicePointManager.ServerCertificateValidationCallback;
             if(prior_sslPolicy == null) {
