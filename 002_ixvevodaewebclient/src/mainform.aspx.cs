@@ -155,7 +155,7 @@ namespace ixvevo.dae.webclient {
 				this.ReadConfiguration();
 			} else {
 				String preferred_locale;
-				preferred_locale = Request.UserLanguages[0];
+				preferred_locale = ( Request.UserLanguages != null && Request.UserLanguages.Length > 0 ) ? Request.UserLanguages[0] : "en-US";
 				if ( preferred_locale.ToLower() != "ja-jp" && preferred_locale.ToLower() != "ja" && preferred_locale.ToLower() != "en-us") {
 					preferred_locale = "en-US";
 				}
@@ -1003,8 +1003,8 @@ namespace ixvevo.dae.webclient {
 
 				if( Enabled != 1 ) {
 					// Don't continue processing this page
-					this.Context.Server.Transfer("disabled.aspx");
 					Session.Abandon();
+					this.Context.Server.Transfer("disabled.aspx");
 					return;
 				}
 
