@@ -596,7 +596,7 @@ namespace DevExpress.Web.ASPxDataControls {
 			if (!ConfirmDelete)
 				scriptString += localVarName + ".confirmDelete = false;\n";
 			else if (ConfirmDeleteMessage != DefaultConfirmDeleteMessage)
-				scriptString += localVarName + ".confirmDeleteMessage=\"" + ConfirmDeleteMessage + "\";\n";
+				scriptString += localVarName + ".confirmDeleteMessage=\"" + EscapeScriptString(ConfirmDeleteMessage) + "\";\n";
 			if (IsClientSideMode() && Navigatable.IsIncrementalSerach())
 				scriptString += localVarName + ".incrementalSearch = true;\n";
 				
@@ -748,7 +748,7 @@ namespace DevExpress.Web.ASPxDataControls {
 				UnitType unitType = Width.Type;
 				for (int btnIndex = 0; btnIndex < BarItems.Count; btnIndex++)
 					if (BarItems[btnIndex].GetVisible() &&
-						BarItems[btnIndex].GetWidth().IsEmpty &&
+						!BarItems[btnIndex].GetWidth().IsEmpty &&
 						(BarItems[btnIndex].GetWidth().Type != UnitType.Percentage) &&
 						(BarItems[btnIndex].GetWidth().Type != unitType)) {
 				        result = false;
