@@ -176,7 +176,7 @@ namespace DevExpress.Web.ASPxDataControls {
 			base.PreRenderInternal(editMode);
 			Page page = GetPage();
 			if(page != null) {
-				page.Application.Add(GetCachedValueKey(), Content);
+				page.Application[GetCachedValueKey()] = Content;
 			}
 		}
 		protected override EditorProperties CreateEditorProperties() {
@@ -190,7 +190,7 @@ namespace DevExpress.Web.ASPxDataControls {
 			if(!DesignTime && page != null && Parent != null) {
 				string resultURL = page.Request.Url.AbsoluteUri;
 				string delimeter = resultURL.IndexOf("?") > -1 ? "&" : "?";
-				return resultURL + delimeter + RenderID + "=" + GetCachedValueKey();
+				return resultURL + delimeter + RenderID + "=" + HttpUtility.UrlEncode(GetCachedValueKey());
 			} else {
 				return base.GetImageURL();
 			}
