@@ -91,7 +91,8 @@ namespace DevExpress.Web.ASPxDataControls {
                 LoadAutoFormatDifferences(manager, "Default", true);
                 System.IO.Stream stream = manager.GetLookAndFeelControllerAutoFormatStream(autoFormatName);
                 if (stream != null)
-                    serializer.RestoreProperty(owner, "LookAndFeel", stream);
+                    using (stream)
+                        serializer.RestoreProperty(owner, "LookAndFeel", stream);
                 LoadAutoFormatDifferences(manager, autoFormatName, false);
             } finally {
                 EndPropertyChanged();
@@ -124,8 +125,12 @@ namespace DevExpress.Web.ASPxDataControls {
             serializer.Save(this, stream);
         }
         protected internal override CultureInfo GetCurrentCulture() {
-            if(UseClientLocale && !DesignTime && GetRequest() != null && GetRequest().UserLanguages != null && GetRequest().UserLanguages.Length > 0)
-                return CultureInfo.CreateSpecificCulture(GetRequest().UserLanguages[0]);
+            if(UseClientLocale && !DesignTime && GetRequest() != null && GetRequest().UserLanguages != null && GetRequest().UserLanguages.Length > 0) {
+                try {
+                    return CultureInfo.CreateSpecificCulture(GetRequest().UserLanguages[0]);
+                } catch(System.ArgumentException) {
+                }
+            }
             return base.GetCurrentCulture();
         }
         protected internal override string GetImageFilesPath() {
