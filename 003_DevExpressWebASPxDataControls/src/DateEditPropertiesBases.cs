@@ -490,6 +490,7 @@ namespace DevExpress.Web.ASPxDataControls {
                 ShowTodayButton = source.ShowTodayButton;
                 ShowDayHeader = source.ShowDayHeader;
                 ShowSeparator = source.ShowSeparator;
+                SeparatorColor = source.SeparatorColor;
                 TitleFormat = source.TitleFormat;
                 TodayButtonText = source.TodayButtonText;
                 CalendarStyle.Assign(source.CalendarStyle);
