@@ -126,7 +126,8 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 			return "";
 		}
 		/// <summary>
-		/// Retries until AddNewItem succeeds. If adding TempForm00000.aspx throws,
+		/// Retries until AddNewItem succeeds, rethrowing when there is no ItemOperations object or
+		/// the five-digit names run out. If adding TempForm00000.aspx throws,
 		/// TempForm00001.aspx is tried next. Only the file name is returned; the caller adds the
 		/// URL.
 		/// </summary>
@@ -134,17 +135,19 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 			IProjectItem tempItem = null;
 			DTE dte = GetDTE();
 			string name;
+			ItemOperations io = null;
 			while (true) {
 				try {
 					tempFileIndex++;
 					// The format pads the index to five digits, so index 7 gives
 					// TempForm00007.aspx.
 					name = string.Format("TempForm{0:00000}.aspx", tempFileIndex);
-					ItemOperations io = DesignUtils.GetComObjectProperty(dte,
+					io = DesignUtils.GetComObjectProperty(dte,
 						"ItemOperations") as ItemOperations;
 					tempItem = io.AddNewItem("Web Project Items\\Text File", name);
 				} catch (Exception e) { 
 					string message = e.Message;
+					if (io == null || tempFileIndex >= 99999) throw;
 					continue; 
 				}
 				break;
@@ -570,8 +573,11 @@ void Page_Load(Object sender, EventArgs e) {{
 			if( disposing && components != null) {
 				components.Dispose();
 			}
-			RemoveTempFiles();
-			RestoreGlobalAsaxFile();
+			try {
+				RemoveTempFiles();
+			} finally {
+				RestoreGlobalAsaxFile();
+			}
 			base.Dispose(disposing);
 		}
 		/// <summary>
