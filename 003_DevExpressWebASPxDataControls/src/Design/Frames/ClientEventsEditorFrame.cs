@@ -486,7 +486,7 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 		private void rtbEventHandlerBody_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
 			if(fIsBufferFlushed)
 				return;
-			if(this.rtbEventEditor.Text != GetEventDefaultString())
+			if(GetEditor().Text != GetEventDefaultString())
 				SendDataToEditingObject();
 		}
 		private bool EventIsEmpty(string eventName) {
