@@ -17,7 +17,7 @@ namespace DevExpress.Web.ASPxDataControls.Internal {
                     char[] separator = { ':' };
                     string[] strings = s.Split(separator, 2);
                     if (strings.Length == 2) {
-                        Type type = Type.GetType(strings[0]);
+                        Type type = FindType(strings[0]);
                         return TypeDescriptor.GetConverter(type).ConvertFrom(context, culture, strings[1]);
                     }
                     else
@@ -28,6 +28,17 @@ namespace DevExpress.Web.ASPxDataControls.Internal {
             }
             else
                 return null;
+        }
+        private static Type FindType(string typeName) {
+            Type type = Type.GetType(typeName);
+            if (type != null)
+                return type;
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies()) {
+                type = assembly.GetType(typeName);
+                if (type != null)
+                    return type;
+            }
+            return null;
         }
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) {
             if (destinationType == typeof(string)) {
