@@ -109,7 +109,7 @@ namespace DevExpress.Web.ASPxDataControls {
 				OnChange();
 		}
 		protected void OnChange() { 
-			if(lookAndFeel != null)
+			if(lookAndFeel != null && updateLock == 0)
 				lookAndFeel.OnChanged();
 		}
 
