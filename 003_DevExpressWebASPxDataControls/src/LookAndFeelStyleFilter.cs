@@ -474,7 +474,7 @@ namespace DevExpress.Web.ASPxDataControls {
 			}
 
 			if(this.Style == LookAndFeelStyleFilterAlphaStyle.Linear) {
-				str = string.Format("{0}, StartX={1}, StartY={2}, FinishX={3} FinishY={4}", str,
+				str = string.Format("{0}, StartX={1}, StartY={2}, FinishX={3}, FinishY={4}", str,
 					this.StartX, this.StartY, this.FinishX, this.FinishY);
 			}
 			return string.Format("progid:DXImageTransform.Microsoft.Alpha({0})", str);
