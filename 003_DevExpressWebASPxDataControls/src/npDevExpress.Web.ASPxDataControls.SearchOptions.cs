@@ -21,7 +21,7 @@ namespace DevExpress.Web.ASPxDataControls {
 				SetBooleanProperty("KeepSearching", true, options.KeepSearching);
 				SetBooleanProperty("CycleSearching", true, options.CycleSearching);
 				SetBooleanProperty("IgnoreCase", true, options.IgnoreCase);
-				SetBooleanProperty("IncrementalSearch", true, options.IncrementalSearch);
+				SetBooleanProperty("IncrementalSearch", false, options.IncrementalSearch);
 				SetEnumProperty("PartialSearch", PartialSearchMode.BeginsWith, options.PartialSearch);
 				OptionChanged();
 			}
