@@ -31,6 +31,8 @@ namespace ixvevo.dae.service.client
 		static public int  ClientSyncPort=47777;
 		static ResourceManager m_ResourceManager = null;
 		static public bool SyncTimeZone = false;
+		private static readonly object channelLock = new object();
+		private static int channelUsers = 0;
 		private System.ComponentModel.IContainer components = null;
 
         // get localized message for this tag
@@ -374,9 +376,14 @@ namespace ixvevo.dae.service.client
 				{
 					Fault = true;
 					redir.DocumentType = RedirectDocumentType.Error;
-					redir.Fault = SQLe.Message;
+					redir.Fault = Scrub(SQLe.Message);
+					string Fault_EN = redir.Fault;
 					if(redir.Fault.LastIndexOf("ERRTAG_") != -1)
+					{
 						redir.Fault = TagToLocalizedMessage(redir.Fault);
+						Fault_EN = TagToLocalizedMessage(Fault_EN, cultureEn);
+					}
+					WriteToAuditLog(Uid, Fault_EN, 1);
 
 					return redir;
 				}
@@ -704,19 +711,25 @@ namespace ixvevo.dae.service.client
 	        user = inDomain + @"\" + inUid;
 	        IDasSyncObject DasObj;
 			TcpChannel tcpChannel = null;
+			bool channelHeld = false;
 			try
 			{
-				// Tell remoting layer the connection is from a client
-				tcpChannel = (TcpChannel) ChannelServices.GetChannel("dae_client_svc_10062005");
-				if(tcpChannel == null)
+				lock(channelLock)
 				{
-					IDictionary props = new Hashtable();
-					props["name"]                = "dae_client_svc_10062005";
-					props["clientConnectionLimit"]           = 20;
-					props["typeFilterLevel"]     = "Full";
+					// Tell remoting layer the connection is from a client
+					tcpChannel = (TcpChannel) ChannelServices.GetChannel("dae_client_svc_10062005");
+					if(tcpChannel == null)
+					{
+						IDictionary props = new Hashtable();
+						props["name"]                = "dae_client_svc_10062005";
+						props["clientConnectionLimit"]           = 20;
+						props["typeFilterLevel"]     = "Full";
 
-					tcpChannel = new TcpChannel(props, null, null);
-					ChannelServices.RegisterChannel(tcpChannel);
+						tcpChannel = new TcpChannel(props, null, null);
+						ChannelServices.RegisterChannel(tcpChannel);
+					}
+					channelUsers++;
+					channelHeld = true;
 				}
 
  				DasObj = (IDasSyncObject)Activator.GetObject(
@@ -765,9 +778,13 @@ namespace ixvevo.dae.service.client
 			}
 			finally
 			{
-				if(tcpChannel != null)
+				if(channelHeld)
 				{
-					ChannelServices.UnregisterChannel(tcpChannel);
+					lock(channelLock)
+					{
+						if(--channelUsers == 0 && tcpChannel != null)
+							ChannelServices.UnregisterChannel(tcpChannel);
+					}
 					tcpChannel=null;
 				}
 			}
