@@ -187,7 +187,7 @@ namespace ixvevo.dae.service.client
                     if (redir.Fault.LastIndexOf("ERRTAG_") != -1)
                     {
                         redir.Fault = TagToLocalizedMessage(redir.Fault);
-                        AuditErr = TagToLocalizedMessage(redir.Fault, cultureEn);
+                        AuditErr = TagToLocalizedMessage(AuditErr, cultureEn);
                     }
                     WriteToAuditLog(Uid, AuditErr, 1);
                     return (redir);
