@@ -25,8 +25,17 @@ namespace ixvevo.dae.service
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			RM = new ResourceManager("system-localization", Assembly.GetExecutingAssembly());
-			Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
-			Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
+			if (Request.UserLanguages != null && Request.UserLanguages.Length > 0)
+			{
+				try
+				{
+					Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
+					Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
+				}
+				catch (ArgumentException)
+				{
+				}
+			}
 
 			id_PageTitle.InnerText = RM.GetString("ERROR_REQ_TITLE");
 			id_SubTitle.Text = RM.GetString("ERROR_REQ_TITLE");
