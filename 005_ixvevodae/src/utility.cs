@@ -127,10 +127,16 @@ namespace ixvevo.dae
             {
                 int rawsize = Marshal.SizeOf(obj);
                 IntPtr buffer = Marshal.AllocHGlobal(rawsize);
-                Marshal.StructureToPtr(obj, buffer, false);
-                rawdatas = new byte[rawsize];
-                Marshal.Copy(buffer, rawdatas, 0, rawsize);
-                Marshal.FreeHGlobal(buffer);
+                try
+                {
+                    Marshal.StructureToPtr(obj, buffer, false);
+                    rawdatas = new byte[rawsize];
+                    Marshal.Copy(buffer, rawdatas, 0, rawsize);
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(buffer);
+                }
             }
             catch (Exception )
             {
