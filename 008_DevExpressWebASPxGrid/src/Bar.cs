@@ -75,7 +75,7 @@ namespace DevExpress.Web.ASPxGrid {
 			Bar bar = source as Bar;
 			if (bar != null) {
 				fBarType = bar.BarType;
-				style = new LookAndFeelStyle((Owner != null) ? Owner.Owner : null);
+				CreateStyle();
 				style.CopyFrom(bar.Style);
 				Height = bar.Height;
 				BarItemSpacing = bar.BarItemSpacing;
