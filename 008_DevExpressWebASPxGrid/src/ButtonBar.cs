@@ -177,10 +177,10 @@ namespace DevExpress.Web.ASPxGrid {
 				VerticalPosition = bar.VerticalPosition;
 				BtnHeight = bar.BtnHeight;
 				BtnWidth = bar.BtnWidth;
-				buttonStyle = new LookAndFeelButtonStyle();
-				buttonStyle.CopyFrom(bar.ButtonStyle);
-				editorStyle = new LookAndFeelStyle();
-				editorStyle.CopyFrom(bar.EditorStyle);
+				buttonStyle = null;
+				ButtonStyle.CopyFrom(bar.ButtonStyle);
+				editorStyle = null;
+				EditorStyle.CopyFrom(bar.EditorStyle);
 				buttonTemplate = bar.ButtonTemplate;
 				fBarItemCollection.Assign(bar.BarItems);
 			}
