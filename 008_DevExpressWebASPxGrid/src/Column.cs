@@ -629,7 +629,7 @@ namespace DevExpress.Web.ASPxGrid {
                 double widthDelta = ASPxGrid.CorrectColumnWidthChanging(this, GetWidthPxValue(Width) - GetWidthPxValue(newWidth), true);
                 if(widthDelta != 0) {
                     if(newWidth.Type == UnitType.Percentage)
-                        newWidth = Utils.UnitInc(newWidth, Math.Round(widthDelta / ((WebControl)ASPxGrid).Width.Value));
+                        newWidth = Utils.UnitInc(newWidth, Math.Round(widthDelta * 100 / ((WebControl)ASPxGrid).Width.Value));
                     else
                         newWidth = Utils.UnitInc(newWidth, widthDelta);
                 }
