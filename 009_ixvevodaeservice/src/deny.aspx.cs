@@ -30,8 +30,18 @@ namespace ixvevo.dae.service
             // Create a resource manager 
             RM = new ResourceManager("system-localization", Assembly.GetExecutingAssembly());
             // Ensure the language / culture from the browser is converted into a valid culture
-            Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
-            Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
+            if (Request.UserLanguages != null && Request.UserLanguages.Length > 0)
+            {
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
+                    Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(Request.UserLanguages[0]);
+                }
+                catch (ArgumentException)
+                {
+                    // Keep the default culture
+                }
+            }
             // Set text components
             id_PageTitle.InnerText = RM.GetString("ERROR_REQ_TITLE");
             id_SubTitle.Text = RM.GetString("ERROR_REQ_TITLE");
