@@ -289,7 +289,7 @@ namespace ixvevo.dae
 			
 			if (!(PropertiesToLoad.Length == 1 && PropertiesToLoad[0] == ""))
 				search.PropertiesToLoad.AddRange(PropertiesToLoad);
-			search.SizeLimit = m_PageSize;
+			search.SizeLimit = 0;
 			search.PageSize = m_PageSize;
 			search.Filter = this.FilterString;
 			search.CacheResults = false;
@@ -311,6 +311,8 @@ namespace ixvevo.dae
 			}
 			search.SearchScope = SearchScope.Subtree;
 			SearchResultCollection resultCollection = search.FindAll();
+			try
+			{
 			
 			int counter = 0;
 			bool readyToFire = false;
@@ -428,6 +430,8 @@ namespace ixvevo.dae
 					{
 						long accountExpire;
 						accountExpire = System.Convert.ToInt64(result.Properties["accountExpires"][0]);
+						if (accountExpire != 0 && accountExpire != Int64.MaxValue)
+						{
 						
 						System.DateTime fromLocalTime = System.DateTime.FromFileTime(accountExpire);
 						string neverExpire;
@@ -437,6 +441,7 @@ namespace ixvevo.dae
 						if (neverExpire != "12/31/1600" && expired == 1)
 						{
 							bFound = false;
+						}
 						}
 					}
 					
@@ -458,6 +463,7 @@ namespace ixvevo.dae
 									if (result.Properties["adsPath"][0].ToString().ToUpper().IndexOf("DC=") >= 0)
 									{
 										displayName = displayName.Substring(displayName.IndexOf("DC="));
+										if (displayName.IndexOf(",") >= 0)
 										displayName = displayName.Substring(0, displayName.IndexOf(","));
 										displayName = displayName.Substring(displayName.IndexOf("=") + 1);
 									}
@@ -591,10 +597,13 @@ namespace ixvevo.dae
 			}
 			m_finishedSearch = true;
 			this.onResultFound(dv, m_finishedSearch);
-			
+			}
+			finally
+			{
 			resultCollection.Dispose();
 			search.Dispose();
 			search.Dispose();
+			}
 		}
 	}
 }
