@@ -163,6 +163,8 @@ namespace ixvevo.Tests
 			Assert.Contains("<span id=\"id_Title\">Access denied</span>", html);
 			Assert.Contains("<span id=\"id_Text\">The server refused this request.</span>", html);
 			Assert.Contains(">Request blocked</h3>", html);
+			// A request without Accept-Language keeps the default culture.
+			Assert.Contains("<span id=\"id_Title\">Access denied</span>", ServiceSite.Get("/client/deny.aspx", null));
 		}
 
 		// With DetectNetwork on, the first address of AddressList inside the client network is handed out.

@@ -123,7 +123,8 @@ namespace ixvevo.Tests
 		public static string Get(string path, string language)
 		{
 			HttpWebRequest rq = (HttpWebRequest)WebRequest.Create(Base + path);
-			rq.Headers["Accept-Language"] = language;
+			if (language != null)
+				rq.Headers["Accept-Language"] = language;
 			using (WebResponse rs = rq.GetResponse())
 				return new StreamReader(rs.GetResponseStream()).ReadToEnd();
 		}

@@ -17,6 +17,7 @@ namespace ixvevo.Tests
 		public const string IE6 = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1)";
 		public CookieContainer Jar = new CookieContainer();
 		public string UserAgent = IE6;
+		public string Language = "en-US";
 		public string Page = "";
 		public string Site = Base;
 		public string FormPath = "/webclient/Default.aspx";
@@ -45,7 +46,8 @@ namespace ixvevo.Tests
 		{
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Site + path);
 			request.UserAgent = UserAgent;
-			request.Headers["Accept-Language"] = "en-US";
+			if (Language != null)
+				request.Headers["Accept-Language"] = Language;
 			request.CookieContainer = Jar;
 			if (body != null) {
 				request.Method = "POST";
@@ -111,6 +113,8 @@ namespace ixvevo.Tests
 			Assert.Equal("Full screen mode", Browser.Form(page)["tb_resolution"]);
 			Assert.Contains(Data.Motd1033, page);
 			Assert.Equal("1033", Browser.Form(page)["CodePageOverride"]);
+			// A browser that sends no Accept-Language gets the same page, in en-US.
+			Assert.Contains("<span id=\"lblDepth\">Default depth</span>", new Browser { Language = null }.Open());
 		}
 
 		[Fact]
