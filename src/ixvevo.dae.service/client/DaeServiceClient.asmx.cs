@@ -503,52 +503,52 @@ namespace ixvevo.dae.service.client
 
 			redir.ActivePolicy.GlobalOverride = (Convert.ToInt32((bool)dr["NoOverride"]) == 0) ? 1 : 0;
 			redir.ActivePolicy.Animation.Value = Convert.ToInt32(dr["DisplayAnimation"]);
-			redir.ActivePolicy.Animation.Override = TestBits(b, 2);
+			redir.ActivePolicy.Animation.Override = TestBits(b, (int)OverrideBits.B_ANIMATION);
 
 			redir.ActivePolicy.FullDrag.Value = Convert.ToInt32(dr["DisplayFullDrag"]);
-			redir.ActivePolicy.FullDrag.Override = TestBits(b, 4);
+			redir.ActivePolicy.FullDrag.Override = TestBits(b, (int)OverrideBits.B_FULL_DRAG);
 
 			redir.ActivePolicy.Themes.Value = Convert.ToInt32(dr["DisplayTheme"]);
-			redir.ActivePolicy.Themes.Override = TestBits(b, 8);
+			redir.ActivePolicy.Themes.Override = TestBits(b, (int)OverrideBits.B_THEMES);
 
 			redir.ActivePolicy.Wallpaper.Value = Convert.ToInt32(dr["DisplayWallpaper"]);
-			redir.ActivePolicy.Wallpaper.Override = TestBits(b, 16);
+			redir.ActivePolicy.Wallpaper.Override = TestBits(b, (int)OverrideBits.B_WALLPAPER);
 
 			redir.ActivePolicy.Connectionbar.Value = Convert.ToInt32(dr["DisplayConnBar"]);
-			redir.ActivePolicy.Connectionbar.Override = TestBits(b, 32);
+			redir.ActivePolicy.Connectionbar.Override = TestBits(b, (int)OverrideBits.B_CONNBAR);
 
 			redir.ActivePolicy.Caching.Value = Convert.ToInt32(dr["CacheBitmaps"]);
-			redir.ActivePolicy.Caching.Override = TestBits(b, 64);
+			redir.ActivePolicy.Caching.Override = TestBits(b, (int)OverrideBits.B_CACHING);
 
-			redir.ActivePolicy.Display.Override = TestBits(b, 128);
+			redir.ActivePolicy.Display.Override = TestBits(b, (int)OverrideBits.B_DISPLAY);
 			redir.ActivePolicy.Display.Depth = Convert.ToInt32(dr["ScreenDepth"]);
 			redir.ActivePolicy.Display.FullScreen = Convert.ToInt32(dr["FullScreen"]);
 			redir.ActivePolicy.Display.Stretch = Convert.ToInt32(dr["SmartSizing"]);
 			redir.ActivePolicy.Display.Width = Convert.ToInt32(dr["ResolutionX"]);
 			redir.ActivePolicy.Display.Height = Convert.ToInt32(dr["ResolutionY"]);
 
-			redir.ActivePolicy.Compression.Override = TestBits(b, 256);
+			redir.ActivePolicy.Compression.Override = TestBits(b, (int)OverrideBits.B_COMPRESSION);
 			redir.ActivePolicy.Compression.Value = Convert.ToInt32(dr["EnableCompression"]);
 
-			redir.ActivePolicy.AutoReconnect.Override = TestBits(b, 512);
+			redir.ActivePolicy.AutoReconnect.Override = TestBits(b, (int)OverrideBits.B_AUTORECONNECT);
 			redir.ActivePolicy.AutoReconnect.Value = Convert.ToInt32(dr["AutoReconnect"]);
 
-			redir.ActivePolicy.Redirect.PrintersOverride = TestBits(b, 1024);
+			redir.ActivePolicy.Redirect.PrintersOverride = TestBits(b, (int)OverrideBits.B_REDIRECT_PRINTERS);
 			redir.ActivePolicy.Redirect.Printers = Convert.ToInt32(dr["RedirectPrinters"]);
 
-			redir.ActivePolicy.Redirect.PortsOverride = TestBits(b, 2048);
+			redir.ActivePolicy.Redirect.PortsOverride = TestBits(b, (int)OverrideBits.B_REDIRECT_PORTS);
 			redir.ActivePolicy.Redirect.Ports = Convert.ToInt32(dr["RedirectPorts"]);
 
-			redir.ActivePolicy.Redirect.DrivesOverride = TestBits(b, 4096);
+			redir.ActivePolicy.Redirect.DrivesOverride = TestBits(b, (int)OverrideBits.B_REDIRECT_DRIVES);
 			redir.ActivePolicy.Redirect.Drives = Convert.ToInt32(dr["RedirectDrives"]);
 
-			redir.ActivePolicy.Redirect.SmartcardsOverride = TestBits(b, 8192);
+			redir.ActivePolicy.Redirect.SmartcardsOverride = TestBits(b, (int)OverrideBits.B_REDIRECT_SMARTCARDS);
 			redir.ActivePolicy.Redirect.Smartcards = Convert.ToInt32(dr["RedirectSmartcards"]);
 
-			redir.ActivePolicy.SoundLocation.Override = TestBits(b, 16384);
+			redir.ActivePolicy.SoundLocation.Override = TestBits(b, (int)OverrideBits.B_REDIRECT_SOUNDLOCATION);
 			redir.ActivePolicy.SoundLocation.Value = Convert.ToInt32(dr["SoundLocation"]);
 
-			redir.ActivePolicy.KeyLocation.Override = TestBits(b, 32768);
+			redir.ActivePolicy.KeyLocation.Override = TestBits(b, (int)OverrideBits.B_REDIRECT_KEYSLOCATION);
 			redir.ActivePolicy.KeyLocation.Value = Convert.ToInt32(dr["KeysLocation"]);
 
 			if(dr["RunExec"] == null)
