@@ -19,6 +19,7 @@ namespace ixvevo.dae
     using System.Reflection;
     using System.Runtime.InteropServices;
     using System.Text;
+    using ixvevo.dae.shared;
 
     public sealed class ldapRoles : IDisposable
     {
@@ -831,7 +832,7 @@ namespace ixvevo.dae
             if (result == null)
             {
                 // Not found: the flags stay at 0x1 and no further checks run.
-                m_UserExists = 0x00000001;
+                m_UserExists = (int)LDAPStatusFlag.NOT_FOUND;
             }
             else
             {
@@ -844,7 +845,7 @@ namespace ixvevo.dae
 
                     if (Convert.ToBoolean(UserAccountControlAttributeValue & AccountDisabledBitmask))
                     {
-                        m_UserExists += 0x00000002;
+                        m_UserExists += (int)LDAPStatusFlag.DISABLED;
                     }
                 }
 
@@ -861,7 +862,7 @@ namespace ixvevo.dae
                     
                     if (lockCompare != 1)
                     {
-                        m_UserExists += 0x00000004;
+                        m_UserExists += (int)LDAPStatusFlag.LOCKED_OUT;
                     }
                 }
 
@@ -884,13 +885,13 @@ namespace ixvevo.dae
                         // later than the expiry time.
                         if (Convert.ToDateTime(ft) > Convert.ToDateTime("1/1/1601") && compareValue == 1)
                         {
-                            m_UserExists += 0x00000010;
+                            m_UserExists += (int)LDAPStatusFlag.EXPIRED;
                         }
                     }
                 }
             }
             // Any flag ends the run here with false; callers read m_UserExists for the reason.
-            if (m_UserExists != 0)
+            if (m_UserExists != (int)LDAPStatusFlag.SUCCESS)
             {
                 return false;
             }

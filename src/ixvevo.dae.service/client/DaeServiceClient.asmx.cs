@@ -12,6 +12,7 @@ using System.Text;
 using System.Threading;
 using System.Data.SqlClient;
 using ixvevo.dae.service;
+using ixvevo.dae.shared;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
@@ -825,10 +826,10 @@ namespace ixvevo.dae.service.client
 				}
 				else
 				{
-					if(ar.m_UserExists != 0)
+					if(ar.m_UserExists != (int)LDAPStatusFlag.SUCCESS)
 					{
 						// invalid user
-						if((ar.m_UserExists & 1) != 0)
+						if((ar.m_UserExists & (int)LDAPStatusFlag.NOT_FOUND) != 0)
 						{
 							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_VALIDATION");
@@ -838,7 +839,7 @@ namespace ixvevo.dae.service.client
 						}
 
 						// disabled account
-						if((ar.m_UserExists & 2) != 0)
+						if((ar.m_UserExists & (int)LDAPStatusFlag.DISABLED) != 0)
 						{
 							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_DISABLED");
@@ -848,7 +849,7 @@ namespace ixvevo.dae.service.client
 						}
 
 						// locked out account
-						if((ar.m_UserExists & 4) != 0)
+						if((ar.m_UserExists & (int)LDAPStatusFlag.LOCKED_OUT) != 0)
 						{
 							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_LOCKEDOUT");
@@ -857,8 +858,8 @@ namespace ixvevo.dae.service.client
 							return false;
 						}
 
-						// expired password
-						if((ar.m_UserExists & 16) != 0)
+						// expired account
+						if((ar.m_UserExists & (int)LDAPStatusFlag.EXPIRED) != 0)
 						{
 							errorDoc.DocumentType = RedirectDocumentType.Error;
 							errorDoc.Fault = m_ResourceManager.GetString("ERROR_AD_EXPIRED");
