@@ -88,7 +88,7 @@ namespace ixvevo.dae.service.resource
 			result.ResultCode = 0;
 
             // Start to register the resource
-            String phone = null;
+            String upn = null;
             String id = utility.MakeResourceID(ref Data, m_resourceIdFormat);
             String rolist;
 			SqlParameter[] parms = new SqlParameter[31];
@@ -165,7 +165,7 @@ namespace ixvevo.dae.service.resource
                         ldapRoles ldapconnect = new ldapRoles(user, true);
                         if (ldapconnect.m_UserExists == (int)LDAPStatusFlag.SUCCESS)
                         {
-                            phone = ldapconnect.m_userPrincipalName;
+                            upn = ldapconnect.m_userPrincipalName;
                         }
                     }
                     catch (Exception) { }
@@ -209,11 +209,11 @@ namespace ixvevo.dae.service.resource
                         parms[23].Value = Data.ActiveUsers.EventUser[0].IdleTime;
                     parms[24] = new SqlParameter("@SessionState", SqlDbType.Int, 0);
                     parms[24].Value = (int)Data.ActiveUsers.EventUser[0].State;
-                    parms[25] = new SqlParameter("@UPN", SqlDbType.NText, (phone==null?0:phone.Length));
-                    if (phone == null)
+                    parms[25] = new SqlParameter("@UPN", SqlDbType.NText, (upn==null?0:upn.Length));
+                    if (upn == null)
                         parms[25].Value = System.DBNull.Value;
                     else
-                        parms[25].Value = utility.DBCSNormalize(phone, LCID);
+                        parms[25].Value = utility.DBCSNormalize(upn, LCID);
                 }
 
                 // Process the originating agent
