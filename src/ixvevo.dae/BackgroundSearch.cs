@@ -394,15 +394,15 @@ namespace ixvevo.dae
 					bool bFound = true;
 					if (result.Properties.Contains("useraccountcontrol"))
 					{
-						int ADS_FLAG_ACCOUNTDISABLED = 0x00000002;
-						int DS_UF_LOCKOUT_FLAG = 0x00800000;
+						int ADS_UF_ACCOUNTDISABLE = 0x00000002;
+						int ADS_UF_PASSWORD_EXPIRED = 0x00800000;
 						int flagExist;
 						flagExist = System.Convert.ToInt32(result.Properties["userAccountControl"][0]);
-						if (System.Convert.ToBoolean(flagExist & ADS_FLAG_ACCOUNTDISABLED))
+						if (System.Convert.ToBoolean(flagExist & ADS_UF_ACCOUNTDISABLE))
 						{
 							bFound = false;
 						}
-						else if (System.Convert.ToBoolean(flagExist & DS_UF_LOCKOUT_FLAG))
+						else if (System.Convert.ToBoolean(flagExist & ADS_UF_PASSWORD_EXPIRED))
 						{
 							bFound = false;
 						}
