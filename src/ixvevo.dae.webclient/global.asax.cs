@@ -61,7 +61,7 @@ namespace ixvevo.dae.webclient
 
 			Exception exc = Server.GetLastError().GetBaseException();
 
-			String localerror = "<br> &nbsp;&nbsp;" + exc.Message.ToString()+"<br>";
+			String localerror = "<br> &nbsp;&nbsp;" + exc.Message+"<br>";
 
 			localerror += "<br><br><font size='0'>&nbsp;&nbsp;" + exc.StackTrace + "</font><br>";
 			

@@ -42,7 +42,7 @@ namespace ixvevo.dae
 		}
 
 		/// <summary>
-		///   Win32 API's MapString for Unicode strings. 
+		///   Win32 API's LCMapString for Unicode strings. 
 		/// </summary>
 		[DllImport("kernel32.dll", CharSet=CharSet.Unicode)]
 		static extern int LCMapString
@@ -64,7 +64,7 @@ namespace ixvevo.dae
 		private const int ERROR_NOT_CONNECTED                 = 2250;		
 
 		/// <summary>
-		///   Win32 API's GetUniversalName. 
+		///   Win32 API's WNetGetUniversalNameW. 
 		/// </summary>
 		[DllImport("mpr.dll", CharSet=CharSet.Unicode)] 
 		[return: MarshalAs(UnmanagedType.U4)]
@@ -292,7 +292,7 @@ namespace ixvevo.dae
 
 		
 		/// <summary>
-		///  <p> This function uses the WnetGetUniversalName API (windows network)
+		///  <p> This function uses the WNetGetUniversalNameW API (windows network)
 		///  to automatically translates a drive shared resource (for examples, mapped using the
 		///  NET USE or NET DIRECT commands) to it's corresponding UNC name. This function also handles
 		///  mapped drive names that are used multiple time on a machine and therefore, are
@@ -320,11 +320,11 @@ namespace ixvevo.dae
 			    // First make a call to WNetGetUniversalName API to see how much data after we need to assign to
 			    // our output buffer ("size", which is setup by the API call). 
 			    result = WNetGetUniversalNameW(localPath, 
-				    (Int32)REMOTE_NAME_INFO_LEVEL, 
+				    REMOTE_NAME_INFO_LEVEL, 
 					(IntPtr)IntPtr.Size, 
 					ref size);
     			
-			    switch ((Int32)result)
+			    switch (result)
 			    {
 			    case ERROR_MORE_DATA: break;
 			    default:
@@ -346,10 +346,10 @@ namespace ixvevo.dae
     		  
 			    // Now call the API again.
 			    result = WNetGetUniversalNameW(localPath, 
-				    (Int32)REMOTE_NAME_INFO_LEVEL, 
+				    REMOTE_NAME_INFO_LEVEL, 
 					    ptr, 
 					    ref size);
-			    switch ((Int32)result)
+			    switch (result)
 			    {
 			    case ERROR_MORE_DATA: break;
 			    case NOERROR: break;

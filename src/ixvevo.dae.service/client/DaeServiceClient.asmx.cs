@@ -192,7 +192,7 @@ namespace ixvevo.dae.service.client
 			Param[1] = new SqlParameter("@role", System.Data.SqlDbType.NVarChar, 0); // dummy - required
 			Param[1].Value = DBNull.Value;                                           // but unused here
 			Param[2] = new SqlParameter("@membership", System.Data.SqlDbType.NVarChar, roleList.Length); // list of ALL AD groups
-			Param[2].Value = Convert.ToString(roleList); 
+			Param[2].Value = roleList; 
 			Param[3] = new SqlParameter("@Agent", System.Data.SqlDbType.VarChar, Agent.Length);
 			Param[3].Value = Agent;
 			Param[4] = new SqlParameter("@LCID", System.Data.SqlDbType.Int);
@@ -361,7 +361,7 @@ namespace ixvevo.dae.service.client
 			Param[1] = new SqlParameter("@role", System.Data.SqlDbType.NVarChar, Role.Length);
 			Param[1].Value = Role; 
 			Param[2] = new SqlParameter("@membership", System.Data.SqlDbType.NVarChar, roleList.Length); // list of ALL AD groups
-			Param[2].Value = Convert.ToString(roleList); 
+			Param[2].Value = roleList; 
 			Param[3] = new SqlParameter("@Agent", System.Data.SqlDbType.VarChar, Agent.Length);
 			Param[3].Value = Agent;
 			Param[4] = new SqlParameter("@LCID", System.Data.SqlDbType.Int);
