@@ -21,7 +21,7 @@ namespace ixvevo.dae.webclient
 			InitializeComponent();
 		}	
 
-		private static RemoteCertificateValidationCallback prior_sslPolicy;
+		private static RemoteCertificateValidationCallback certificateValidator;
 
 		protected void Application_Start(Object sender, EventArgs e)
 		{
@@ -29,10 +29,10 @@ namespace ixvevo.dae.webclient
 			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
 
             RemoteCertificateValidationCallback priorPolicy = ServicePointManager.ServerCertificateValidationCallback;
-            if(prior_sslPolicy == null) {
-                prior_sslPolicy = new RemoteCertificateValidationCallback(SslCertificateHandler);
+            if(certificateValidator == null) {
+                certificateValidator = new RemoteCertificateValidationCallback(SslCertificateHandler);
             }
-            ServicePointManager.ServerCertificateValidationCallback = priorPolicy + prior_sslPolicy;
+            ServicePointManager.ServerCertificateValidationCallback = priorPolicy + certificateValidator;
 		}
 
 

@@ -793,54 +793,54 @@ namespace ixvevo.dae.webclient {
 
 
 		public string SerializeUserPreferences() {
-			Policy Coordinates;
-			Coordinates = new Policy();
+			Policy preferences;
+			preferences = new Policy();
 
-			Coordinates.GlobalOverride = 1;
+			preferences.GlobalOverride = 1;
 
 			// Animation
-			Coordinates.Animation.Value = ( cbDisplayAnim.Checked ? 1 : 0 );
-			Coordinates.Animation.Override = 1;
+			preferences.Animation.Value = ( cbDisplayAnim.Checked ? 1 : 0 );
+			preferences.Animation.Override = 1;
 
 			// Caching
-			Coordinates.Caching.Value = ( cbDisplayCache.Checked ? 1 : 0 );
-			Coordinates.Caching.Override = 1;
+			preferences.Caching.Value = ( cbDisplayCache.Checked ? 1 : 0 );
+			preferences.Caching.Override = 1;
 
 			// Connection Bar
-			Coordinates.Connectionbar.Value = ( cbDisplayCBar.Checked ? 1 : 0 );
-			Coordinates.Connectionbar.Override = 1;
+			preferences.Connectionbar.Value = ( cbDisplayCBar.Checked ? 1 : 0 );
+			preferences.Connectionbar.Override = 1;
 
 			// Auto-reconnect
-				Coordinates.AutoReconnect.Value = 0;
-			Coordinates.AutoReconnect.Override = 1;
+				preferences.AutoReconnect.Value = 0;
+			preferences.AutoReconnect.Override = 1;
 
 			// Compression
-				Coordinates.Compression.Value = 1;
-			Coordinates.Compression.Override = 1;
+				preferences.Compression.Value = 1;
+			preferences.Compression.Override = 1;
 
 			// Themes
-			Coordinates.Themes.Value = ( cbDisplayTheme.Checked ? 1 : 0 );
-			Coordinates.Themes.Override = 1;
+			preferences.Themes.Value = ( cbDisplayTheme.Checked ? 1 : 0 );
+			preferences.Themes.Override = 1;
 
 			// Drag
-			Coordinates.FullDrag.Value = ( cbDisplayDrag.Checked ? 1 : 0 );
-			Coordinates.FullDrag.Override = 1;
+			preferences.FullDrag.Value = ( cbDisplayDrag.Checked ? 1 : 0 );
+			preferences.FullDrag.Override = 1;
 
 
 			if( this.cbDepth.SelectedIndex == 0 ) {
-				Coordinates.Display.Depth = 8;	
+				preferences.Display.Depth = 8;	
 			} else if( this.cbDepth.SelectedIndex == 1 ) {
-				Coordinates.Display.Depth = 16;	
+				preferences.Display.Depth = 16;	
 			} else if( this.cbDepth.SelectedIndex >= 2 ) {
-				Coordinates.Display.Depth = 24;
+				preferences.Display.Depth = 24;
 			}
-			Coordinates.Display.Override = 1;
+			preferences.Display.Override = 1;
 
 			/* currently hard-coded (no UI for it) */
-			Coordinates.Display.Stretch = 0;
+			preferences.Display.Stretch = 0;
 
-			Coordinates.Wallpaper.Value = ( cbDisplayBG.Checked ? 1 : 0 );
-			Coordinates.Wallpaper.Override = 1;
+			preferences.Wallpaper.Value = ( cbDisplayBG.Checked ? 1 : 0 );
+			preferences.Wallpaper.Override = 1;
 
 
 
@@ -848,51 +848,51 @@ namespace ixvevo.dae.webclient {
 			{
 				string[] size;
 				size = tb_resolution.SelectedItem.Text.Split('x');
-				Coordinates.Display.Width = Convert.ToInt32( size[0].Trim() );
-				Coordinates.Display.Height = Convert.ToInt32( size[1].Trim() );
-				Coordinates.Display.FullScreen = 0;
+				preferences.Display.Width = Convert.ToInt32( size[0].Trim() );
+				preferences.Display.Height = Convert.ToInt32( size[1].Trim() );
+				preferences.Display.FullScreen = 0;
 			} 
 			else 
 			{
-				Coordinates.Display.Width = Convert.ToInt32( Session[ "screen_x"] );
-				Coordinates.Display.Height = Convert.ToInt32( Session[ "screen_y"] );
-				Coordinates.Display.FullScreen = 1; // Let MSTSCAX determine the full-screen parameters
+				preferences.Display.Width = Convert.ToInt32( Session[ "screen_x"] );
+				preferences.Display.Height = Convert.ToInt32( Session[ "screen_y"] );
+				preferences.Display.FullScreen = 1; // Let MSTSCAX determine the full-screen parameters
 			}
 
-			Coordinates.RunDirectory.Value = "";
-			Coordinates.RunExec.Value = "";
-			Coordinates.RunExec.Override = 1;
-			Coordinates.RunDirectory.Override = 1;
+			preferences.RunDirectory.Value = "";
+			preferences.RunExec.Value = "";
+			preferences.RunExec.Override = 1;
+			preferences.RunDirectory.Override = 1;
 
 			if( rbKeyRemote.Checked ) {
-				Coordinates.KeyLocation.Value = 1;
+				preferences.KeyLocation.Value = 1;
 			} else if ( rbKeyLocal.Checked ) {
-				Coordinates.KeyLocation.Value = 0;
+				preferences.KeyLocation.Value = 0;
 			} else {
-				Coordinates.KeyLocation.Value = 2;
+				preferences.KeyLocation.Value = 2;
 			}
-			Coordinates.KeyLocation.Override = 1;
+			preferences.KeyLocation.Override = 1;
 
 
 			// Sound
 			if( rbAudioLocal.Checked ) {
-				Coordinates.SoundLocation.Value = 0;
+				preferences.SoundLocation.Value = 0;
 			} else {
-				Coordinates.SoundLocation.Value = 2;
+				preferences.SoundLocation.Value = 2;
 			}
-			Coordinates.SoundLocation.Override = 1;
+			preferences.SoundLocation.Override = 1;
 
-			Coordinates.Redirect.DrivesOverride = 1;
-			Coordinates.Redirect.PortsOverride = 1;
-			Coordinates.Redirect.PrintersOverride = 1;
-			Coordinates.Redirect.SmartcardsOverride = 1;
-			Coordinates.Redirect.Drives = ( cbMapDrives.Checked ? 1 : 0 );
-			Coordinates.Redirect.Printers = ( cbMapPrinters.Checked ? 1 : 0 );
-			Coordinates.Redirect.Smartcards = ( cbMapSmartcards.Checked ? 1 : 0 );
-			Coordinates.Redirect.Ports = ( cbMapPorts.Checked ? 1 : 0 );
-			Session[ "_user_policy" ] = Coordinates;
+			preferences.Redirect.DrivesOverride = 1;
+			preferences.Redirect.PortsOverride = 1;
+			preferences.Redirect.PrintersOverride = 1;
+			preferences.Redirect.SmartcardsOverride = 1;
+			preferences.Redirect.Drives = ( cbMapDrives.Checked ? 1 : 0 );
+			preferences.Redirect.Printers = ( cbMapPrinters.Checked ? 1 : 0 );
+			preferences.Redirect.Smartcards = ( cbMapSmartcards.Checked ? 1 : 0 );
+			preferences.Redirect.Ports = ( cbMapPorts.Checked ? 1 : 0 );
+			Session[ "_user_policy" ] = preferences;
 
-			return XmlSerializeToString(ref Coordinates);
+			return XmlSerializeToString(ref preferences);
 		}  // public string SerializeUserPreferences()
 		#endregion
 		public string XmlSerializeToString( ref Policy data ) {
