@@ -139,10 +139,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color RowBtnBackColor {
 			get {
 				object o = ViewState[ "RowBtnBackColor" ];
-				return( o == null ) ? Color.Control : (Color) o;
+				return( o == null ) ? SystemColors.Control : (Color) o;
 			}
 			set {
-				if(value != Color.Control)
+				if(value != SystemColors.Control)
 					ViewState[ "RowBtnBackColor" ] = value;
 				else
 					ViewState[ "RowBtnBackColor" ] = null;
@@ -154,10 +154,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color RowBtnBorderColor {
 			get {
 				object o = ViewState[ "RowBtnBorderColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "RowBtnBorderColor" ] = value;
 				else
 					ViewState[ "RowBtnBorderColor" ] = null;
@@ -169,10 +169,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color RowBtnHotTrackBackColor {
 			get {
 				object o = ViewState[ "RowBtnHTBackColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "RowBtnHTBackColor" ] = value;
 				else
 					ViewState[ "RowBtnHTBackColor" ] = null;
@@ -185,10 +185,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color RowBtnHotTrackBorderColor {
 			get {
 				object o = ViewState[ "RowBtnHTBorderColor" ];
-				return( o == null ) ? Color.ControlDarkDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDarkDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDarkDark)
+				if(value != SystemColors.ControlDarkDark)
 					ViewState[ "RowBtnHTBorderColor" ] = value;
 				else
 					ViewState[ "RowBtnHTBorderColor" ] = null;
@@ -201,10 +201,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color ExpandBtnBackColor {
 			get {
 				object o = ViewState[ "ExpBtnBackColor" ];
-				return( o == null ) ? Color.Control : (Color) o;
+				return( o == null ) ? SystemColors.Control : (Color) o;
 			}
 			set {
-				if(value != Color.Control)
+				if(value != SystemColors.Control)
 					ViewState[ "ExpBtnBackColor" ] = value;
 				else
 					ViewState[ "ExpBtnBackColor" ] = null;
@@ -216,10 +216,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color ExpandBtnBorderColor {
 			get {
 				object o = ViewState[ "ExpBtnBorderColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "ExpBtnBorderColor" ] = value;
 				else
 					ViewState[ "ExpBtnBorderColor" ] = null;
@@ -231,10 +231,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color ExpandBtnHotTrackBackColor {
 			get {
 				object o = ViewState[ "ExpBtnHTBackColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "ExpBtnHTBackColor" ] = value;
 				else
 					ViewState[ "ExpBtnHTBackColor" ] = null;
@@ -247,10 +247,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color ExpandBtnHotTrackBorderColor {
 			get {
 				object o = ViewState[ "ExpBtnHTBorderColor" ];
-				return( o == null ) ? Color.ControlDarkDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDarkDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDarkDark)
+				if(value != SystemColors.ControlDarkDark)
 					ViewState[ "ExpBtnHTBorderColor" ] = value;
 				else
 					ViewState[ "ExpBtnHTBorderColor" ] = null;
@@ -263,10 +263,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color SearchBtnBackColor {
 			get {
 				object o = ViewState[ "SrchBtnBackColor" ];
-				return( o == null ) ? Color.Control : (Color) o;
+				return( o == null ) ? SystemColors.Control : (Color) o;
 			}
 			set {
-				if(value != Color.Control)
+				if(value != SystemColors.Control)
 					ViewState[ "SrchBtnBackColor" ] = value;
 				else
 					ViewState[ "SrchBtnBackColor" ] = null;
@@ -278,10 +278,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color SearchBtnBorderColor {
 			get {
 				object o = ViewState[ "SrchBtnBorderColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "SrchBtnBorderColor" ] = value;
 				else
 					ViewState[ "SrchBtnBorderColor" ] = null;
@@ -293,10 +293,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color SearchBtnHotTrackBackColor {
 			get {
 				object o = ViewState[ "SrchBtnHTBackColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "SrchBtnHTBackColor" ] = value;
 				else
 					ViewState[ "SrchBtnHTBackColor" ] = null;
@@ -309,10 +309,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color SearchBtnHotTrackBorderColor {
 			get {
 				object o = ViewState[ "SrchBtnHTBorderColor" ];
-				return( o == null ) ? Color.ControlDarkDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDarkDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDarkDark)
+				if(value != SystemColors.ControlDarkDark)
 					ViewState[ "SrchBtnHTBorderColor" ] = value;
 				else
 					ViewState[ "SrchBtnHTBorderColor" ] = null;
@@ -423,10 +423,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color BarBtnBorderColor {
 			get {
 				object o = ViewState[ "BarBtnBorderColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "BarBtnBorderColor" ] = value;
 				else
 					ViewState[ "BarBtnBorderColor" ] = null;
@@ -438,10 +438,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color BarBtnHotTrackBackColor {
 			get {
 				object o = ViewState[ "BarBtnHTBackColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "BarBtnHTBackColor" ] = value;
 				else
 					ViewState[ "BarBtnHTBackColor" ] = null;
@@ -454,10 +454,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color BarBtnHotTrackBorderColor {
 			get {
 				object o = ViewState[ "BarBtnHTBorderColor" ];
-				return( o == null ) ? Color.ControlDarkDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDarkDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDarkDark)
+				if(value != SystemColors.ControlDarkDark)
 					ViewState[ "BarBtnHTBorderColor" ] = value;
 				else
 					ViewState[ "BarBtnHTBorderColor" ] = null;
@@ -470,10 +470,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color DraggingHeaderBackColor {
 			get {
 				object o = ViewState[ "DragHdrBackColor" ];
-				return( o == null ) ? Color.ControlDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDark)
+				if(value != SystemColors.ControlDark)
 					ViewState[ "DragHdrBackColor" ] = value;
 				else
 					ViewState[ "DragHdrBackColor" ] = null;
@@ -486,10 +486,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color DraggingHeaderBorderColor {
 			get {
 				object o = ViewState[ "DragHdrBrdrColor" ];
-				return( o == null ) ? Color.ControlDarkDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDarkDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDarkDark)
+				if(value != SystemColors.ControlDarkDark)
 					ViewState[ "DragHdrBrdrColor" ] = value;
 				else
 					ViewState[ "DragHdrBrdrColor" ] = null;
@@ -502,10 +502,10 @@ namespace DevExpress.Web.ASPxGrid{
 		public Color HeaderHotTrackBorderColor {
 			get {
 				object o = ViewState[ "HdrHTBorderColor" ];
-				return( o == null ) ? Color.ControlDarkDark : (Color) o;
+				return( o == null ) ? SystemColors.ControlDarkDark : (Color) o;
 			}
 			set {
-				if(value != Color.ControlDarkDark)
+				if(value != SystemColors.ControlDarkDark)
 					ViewState[ "HdrHTBorderColor" ] = value;
 				else
 					ViewState[ "HdrHTBorderColor" ] = null;

@@ -282,12 +282,4 @@ namespace DevExpress.Web.ASPxGrid {
 		void INavigatableEx.MovePrevPage() { if(CurrentPageIndex > 0) CurrentPageIndex--; }
 		void INavigatableEx.MoveNextPage() { if(CurrentPageIndex < PageCount - 1) CurrentPageIndex++; }
 	}
-	// Workaround (not vendor API): Color.Control, Color.ControlDark and Color.ControlDarkDark as the tree writes them.
-	static class ColorCompat {
-		extension(Color) {
-			public static Color Control { get { return SystemColors.Control; } }
-			public static Color ControlDark { get { return SystemColors.ControlDark; } }
-			public static Color ControlDarkDark { get { return SystemColors.ControlDarkDark; } }
-		}
-	}
 }
