@@ -68,20 +68,6 @@ public class FrameInitInfo {
 	public ISite EditingObjectSite { get; set; }
 	public object EditingObject { get; set; }
 }
-public interface IProject {
-	string Name { get; }
-}
-public interface IProjectItem {
-	EnvDTE.DTE DTE { get; }
-	IProject ContainingProject { get; }
-	EnvDTE.Document Document { get; }
-	void Save(string fileName);
-	void Remove();
-	void Delete();
-}
-public interface ItemOperations {
-	IProjectItem AddNewItem(string itemName, string name);
-}
 public class PropertiesEditorFrame : DevExpress.Web.ASPxDataControls.Design.Frames.ASPxFrame {
 	protected virtual void InitCollaborationManager() { }
 	protected void AddCollaborator(Control control, string propertyName) { }

@@ -102,14 +102,14 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 			InitializeFrame();
 		}
 
-		IProjectItem GetProjectItem() {
-			return InitInfo.DesignerHost.GetService(typeof(IProjectItem)) as IProjectItem;
+		ProjectItem GetProjectItem() {
+			return InitInfo.DesignerHost.GetService(typeof(ProjectItem)) as ProjectItem;
 		}
 		/// <summary>
-		/// Returns null when the designer host offers no IProjectItem service.
+		/// Returns null when the designer host offers no ProjectItem service.
 		/// </summary>
 		DTE GetDTE() {
-			IProjectItem pItem = GetProjectItem();
+			ProjectItem pItem = GetProjectItem();
 			if (pItem == null) return null;
 			return pItem.DTE;
 		}
@@ -118,9 +118,9 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 		/// Returns "" when there is no project item or containing project.
 		/// </summary>
 		string GetProjectName() {
-			IProjectItem pItem = GetProjectItem();
+			ProjectItem pItem = GetProjectItem();
 			if (pItem != null) {
-				IProject pj = pItem.ContainingProject;
+				Project pj = pItem.ContainingProject;
 				if (pj != null) return pj.Name;
 			}
 			return "";
@@ -132,7 +132,7 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 		/// URL.
 		/// </summary>
 		string MakeTempFile(string content) {
-			IProjectItem tempItem = null;
+			ProjectItem tempItem = null;
 			DTE dte = GetDTE();
 			string name;
 			ItemOperations io = null;
@@ -207,7 +207,7 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 		/// It then removes the item from the project but keeps it in tempProjectItems so
 		/// RemoveTempFiles can call Delete later.
 		/// </summary>
-		void CreateContent(IProjectItem tempItem, string content) {
+		void CreateContent(ProjectItem tempItem, string content) {
 			Document tempDoc = tempItem.Document;
 			TextDocument textDocument = DesignUtils.InvokeComObjectMethod(tempDoc, "Object", 
 				new object[]{"TextDocument"}) as TextDocument;
@@ -586,7 +586,7 @@ void Page_Load(Object sender, EventArgs e) {{
 		/// </summary>
 		void RemoveTempFiles() {
 			for(int i = 0; i < tempProjectItems.Count; i++) {
-				IProjectItem projectItem = tempProjectItems[i] as IProjectItem;
+				ProjectItem projectItem = tempProjectItems[i] as ProjectItem;
 				projectItem.Delete();
 			}
 			tempProjectItems.Clear();
