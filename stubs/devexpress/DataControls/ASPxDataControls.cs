@@ -384,12 +384,11 @@ public class BarButtonItem : BarItem {
 		base.PrepareItemHierarchy();
 		Page page = Navigator.Page;
 		if(page == null || Cell.Controls.Count > 0) return;
-		HtmlControlButton button = new HtmlControlButton();
+		System.Web.UI.HtmlControls.HtmlInputButton button = new System.Web.UI.HtmlControls.HtmlInputButton();
 		button.Value = ButtonType.ToString();
 		button.Attributes["onclick"] = page.ClientScript.GetPostBackEventReference(Navigator, "CLICK:" + Index);
 		Cell.Controls.Add(button);
 	}
-	class HtmlControlButton : System.Web.UI.HtmlControls.HtmlInputButton { }
 }
 public enum BarButtonType { Custom, MoveFirst, MovePrevPage, MovePrev, ChangePageSize, MoveNext, MoveNextPage, MoveLast, PageIndexes, GoToPage, SelectPage, InsertRow, AppendRow, EditRow, DeleteRow, Refresh, Post, Cancel, Search }
 // One item of a navigator bar; a button item renders a cell with a plain button posting "CLICK:<index>" back to the navigator.
