@@ -22,13 +22,13 @@ namespace DevExpress.Web.ASPxDataControls {
 		}
 		protected Unit GetPopupHeight() {
 			if(EditorProperties.CalendarHeight.IsEmpty)
-				return Unit.Parse("176px");
+				return Unit.Parse(DateEditPropertiesBase.DefaultCalendarHeightString);
 			else
 				return EditorProperties.CalendarHeight;
 		}
 		protected Unit GetPopupWidth() {
 			if(EditorProperties.CalendarWidth.IsEmpty)
-				return Unit.Parse("200px");
+				return Unit.Parse(DateEditPropertiesBase.DefaultCalendarWidthString);
 			else
 				return EditorProperties.CalendarWidth;
 		}

@@ -74,7 +74,7 @@ namespace DevExpress.Web.ASPxDataControls {
         [
         NotifyParentProperty(true),
         ASPxSerializationVisiblity(ASPxSerializationVisiblity.LayoutVisible),
-        DefaultValue(typeof(Unit), "176px"),
+        DefaultValue(typeof(Unit), DefaultCalendarHeightString),
         DescriptionAttribute("Gets or sets the height of the dropdown calendar.")
         ]
         public Unit CalendarHeight {
@@ -84,7 +84,7 @@ namespace DevExpress.Web.ASPxDataControls {
         [
         NotifyParentProperty(true),
         ASPxSerializationVisiblity(ASPxSerializationVisiblity.LayoutVisible),
-        DefaultValue(typeof(Unit), "200px"),
+        DefaultValue(typeof(Unit), DefaultCalendarWidthString),
         DescriptionAttribute("Gets or sets the width of the dropdown calendar.")
         ]
         public Unit CalendarWidth {

@@ -30,7 +30,7 @@ namespace DevExpress.Web.ASPxDataControls {
 		Description("Gets or sets the URL pointing to the image displayed within the list item.")
 		]
 		public string ImageUrl {
-			get { return (string)GetStringProperty("ImageUrl", ""); }
+			get { return GetStringProperty("ImageUrl", ""); }
 			set { SetStringProperty("ImageUrl", "", value); }
 		}
 		[

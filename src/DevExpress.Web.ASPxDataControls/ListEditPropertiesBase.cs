@@ -56,7 +56,7 @@ namespace DevExpress.Web.ASPxDataControls {
 		Description("Gets or sets the path to the image that should be displayed within the editor's edit box when no item is selected within the list editor.")
 		]
 		public string ItemImageDefaultUrl {
-			get { return (string)GetStringProperty("ItemImageDefaultUrl", ""); }
+			get { return GetStringProperty("ItemImageDefaultUrl", ""); }
 			set { SetStringProperty("ItemImageDefaultUrl", "", value); }
 		}
 		[

@@ -338,7 +338,7 @@ namespace DevExpress.Web.ASPxGrid {
 			}
 		}
 		[
-		Category("Strings"), DefaultValue("Delete record?"),
+		Category("Strings"), DefaultValue(confirmDeleteMessage),
 		Description("Gets or sets text of the confirmation dialog displayed when deleting a row."),
 		ASPxSerializationVisiblity(ASPxSerializationVisiblity.Visible)
 		]
@@ -352,7 +352,7 @@ namespace DevExpress.Web.ASPxGrid {
 			}
 		}
 		[
-		Category("Strings"), DefaultValue("The page contains unsaved data changes."),
+		Category("Strings"), DefaultValue(confirmUnsavedChangesMessage),
 		Description("Gets or sets the customizable text in the confirmation dialog which is displayed when an attempt to close a client browser's window which contains unsaved changes is made."),
 		ASPxSerializationVisiblity(ASPxSerializationVisiblity.Visible)
 		]
