@@ -249,9 +249,9 @@ namespace DevExpress.Web.ASPxGrid {
 				if(useDataSource)
 					CheckDataBinding();
 				if(AppearanceOptions.ShowIndicator) {
-					IndicatorColumn indentColumn = new IndicatorColumn();
-					indentColumn.SetOwner(this);
-					this.internalColumns.Add(indentColumn);
+					IndicatorColumn indicatorColumn = new IndicatorColumn();
+					indicatorColumn.SetOwner(this);
+					this.internalColumns.Add(indicatorColumn);
 					this.rowBtnColumnCount++;
 				}
 				if(AutoGenerateColumns) {

@@ -97,10 +97,10 @@ namespace DevExpress.Web.ASPxGrid {
 		protected override object SaveViewState() {
 			object baseState = base.SaveViewState();
 			object itemsState = ((IStateManager)fBarItemCollection).SaveViewState();
-			object stateState = null;
-			if(style != null) stateState = ((IStateManager)style).SaveViewState();
-			if ((baseState == null) && (itemsState == null) && (stateState == null)) return null;
-			return new object[] {baseState, itemsState, stateState };
+			object styleState = null;
+			if(style != null) styleState = ((IStateManager)style).SaveViewState();
+			if ((baseState == null) && (itemsState == null) && (styleState == null)) return null;
+			return new object[] {baseState, itemsState, styleState };
 		}
 		protected override void TrackViewState() {
 			base.TrackViewState();

@@ -997,7 +997,7 @@ namespace DevExpress.Web.ASPxGrid {
             if(headerStyle != null) style.CopyFrom(headerStyle);
             return style;
         }
-        internal LookAndFeelButtonStyle GetActualGropedHeaderStyle(bool applyStdStyles) {
+        internal LookAndFeelButtonStyle GetActualGroupedHeaderStyle(bool applyStdStyles) {
             LookAndFeelButtonStyle style = new LookAndFeelButtonStyle();
             style.Assign(GetActualHeaderStyle(applyStdStyles));
             if(ASPxGrid.GroupedHeaderStyleInternal != null) style.CopyFrom(ASPxGrid.GroupedHeaderStyleInternal);
@@ -1079,7 +1079,7 @@ namespace DevExpress.Web.ASPxGrid {
                         LookAndFeelButton button = cell.Controls[0] as LookAndFeelButton;
                         if(button != null) {
                             LookAndFeelButtonStyle style = new LookAndFeelButtonStyle();
-                            style.Assign(item.ItemType == ItemType.GroupPanel ? GetActualGropedHeaderStyle(true) : GetActualHeaderStyle(true));
+                            style.Assign(item.ItemType == ItemType.GroupPanel ? GetActualGroupedHeaderStyle(true) : GetActualHeaderStyle(true));
                             button.ButtonStyle.Assign(style);
                             if(!style.FixedWidth) button.Width = Unit.Percentage(100);
                             if(!style.FixedHeight) button.Height = Unit.Percentage(100);
