@@ -160,6 +160,7 @@ namespace ixvevo.dae
 			key = Microsoft.Win32.Registry.LocalMachine;
 			Microsoft.Win32.RegistryKey subKey = key.OpenSubKey(@"SOFTWARE\Velvito-Calmelix\SAM\identity\ASPNET_SETREG");
 			val = subKey.GetValue(valName);
+			subKey.Close();
 			
 			regByteArray = val as byte[];
 			return regByteArray;

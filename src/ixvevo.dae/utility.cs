@@ -161,9 +161,16 @@ namespace ixvevo.dae
                 return null;
             }
             IntPtr buffer = Marshal.AllocHGlobal(rawsize);
-            Marshal.Copy(data_array, 0, buffer, rawsize);
-            object obj = Marshal.PtrToStructure(buffer, data_type);
-            Marshal.FreeHGlobal(buffer);
+            object obj;
+            try
+            {
+                Marshal.Copy(data_array, 0, buffer, rawsize);
+                obj = Marshal.PtrToStructure(buffer, data_type);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
 
             return obj;
 
