@@ -317,7 +317,7 @@ namespace ixvevo.dae
 			
 			int counter = 0;
 			bool readyToFire = false;
-			string displayName = "";
+			string domainUserName = "";
 			
 			foreach (SearchResult result in resultCollection)
 			{
@@ -450,35 +450,35 @@ namespace ixvevo.dae
 					{
 						if (result.Properties.Contains("userPrincipalName") || result.Properties.Contains("uid"))
 						{
-							displayName = "";
+							domainUserName = "";
 							if (result.Properties.Contains("ntuserdomainid"))
 							{
-								displayName = result.Properties["ntuserdomainid"][0].ToString();
+								domainUserName = result.Properties["ntuserdomainid"][0].ToString();
 							}
 							else if (result.Properties.Contains("SAMAccountName"))
 							{
 								
 								if (result.Properties.Contains("adsPath"))
 								{
-									displayName = result.Properties["adsPath"][0].ToString().ToUpper();
+									domainUserName = result.Properties["adsPath"][0].ToString().ToUpper();
 									if (result.Properties["adsPath"][0].ToString().ToUpper().IndexOf("DC=") >= 0)
 									{
-										displayName = displayName.Substring(displayName.IndexOf("DC="));
-										if (displayName.IndexOf(",") >= 0)
-										displayName = displayName.Substring(0, displayName.IndexOf(","));
-										displayName = displayName.Substring(displayName.IndexOf("=") + 1);
+										domainUserName = domainUserName.Substring(domainUserName.IndexOf("DC="));
+										if (domainUserName.IndexOf(",") >= 0)
+										domainUserName = domainUserName.Substring(0, domainUserName.IndexOf(","));
+										domainUserName = domainUserName.Substring(domainUserName.IndexOf("=") + 1);
 									}
 								}
-								if (displayName.Length > 0)
+								if (domainUserName.Length > 0)
 								{
-									displayName = displayName + ':' + result.Properties["SAMAccountName"][0];
+									domainUserName = domainUserName + ':' + result.Properties["SAMAccountName"][0];
 								}
 							}
 							
-							if (displayName.Length > 0)
+							if (domainUserName.Length > 0)
 							{
-								string tmp;
-								tmp = "";
+								string fullName;
+								fullName = "";
 								
 								DataRowView drView;
 								
@@ -536,7 +536,7 @@ namespace ixvevo.dae
 								if (result.Properties.Contains("sn"))
 								{
 									drView["LastName"] = result.Properties["sn"][0];
-									tmp = result.Properties["sn"][0].ToString();
+									fullName = result.Properties["sn"][0].ToString();
 								}
 								else
 								{
@@ -545,13 +545,13 @@ namespace ixvevo.dae
 								if (result.Properties.Contains("givenname"))
 								{
 									drView["FirstName"] = result.Properties["givenname"][0];
-									if (tmp.Length != 0)
+									if (fullName.Length != 0)
 									{
-										tmp = tmp + ", " + result.Properties["givenname"][0];
+										fullName = fullName + ", " + result.Properties["givenname"][0];
 									}
 									else
 									{
-										tmp = result.Properties["givenname"][0].ToString();
+										fullName = result.Properties["givenname"][0].ToString();
 									}
 								}
 								else
@@ -559,7 +559,7 @@ namespace ixvevo.dae
 									drView["FirstName"] = "";
 								}
 								
-								drView["DomainUserName"] = displayName.Replace(":", "\\");
+								drView["DomainUserName"] = domainUserName.Replace(":", "\\");
 								
 								if (result.Properties.Contains("displayname"))
 								{
@@ -567,7 +567,7 @@ namespace ixvevo.dae
 								}
 								else
 								{
-									drView["DisplayName"] = tmp;
+									drView["DisplayName"] = fullName;
 								}
 								
 								drView.EndEdit();
