@@ -185,12 +185,12 @@ namespace ixvevo.dae
         {
             IntPtr		nothing = IntPtr.Zero;
             IntPtr     lpMsgBuf;
-            int        error;
+            int        length;
 
 			string errText = "" ; 
 			int       Flags = FORMAT_MESSAGE_ALLOCATE_BUFFER | FORMAT_MESSAGE_IGNORE_INSERTS | FORMAT_MESSAGE_FROM_SYSTEM ;  
-            error = FormatMessage(Flags, nothing, errorCode, 0, out lpMsgBuf, 0, IntPtr.Zero);
-            if (error!=0) 
+            length = FormatMessage(Flags, nothing, errorCode, 0, out lpMsgBuf, 0, IntPtr.Zero);
+            if (length!=0) 
             {
 				errText = Marshal.PtrToStringUni(lpMsgBuf);
  				Marshal.FreeHGlobal(lpMsgBuf);
