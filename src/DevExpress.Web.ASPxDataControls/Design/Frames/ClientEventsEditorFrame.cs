@@ -365,8 +365,8 @@ namespace DevExpress.Web.ASPxDataControls.Design.Frames {
 			if(list.Contains(SelectedEvent))
 				return "ASPxClientEditorBase";
 			ASPxWebControl control = EditingComponent as ASPxWebControl;
-			string[] cbSndMethods = { "CloseUp", "DropDown", "SelectedIndexChanged" };
-			list = cbSndMethods;
+			string[] listEditEvents = { "CloseUp", "DropDown", "SelectedIndexChanged" };
+			list = listEditEvents;
 			if((control is ASPxListEditBase) && list.Contains(SelectedEvent))
 				return "ASPxClientListEdit";
 			string[] dateEditEvents = { "SelectedDateChanged", "VisibleMonthChanged" };
