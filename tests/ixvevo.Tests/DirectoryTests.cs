@@ -48,6 +48,7 @@ namespace ixvevo.Tests
 			Assert.Equal(flag, roles.m_UserExists);
 			Assert.Null(roles.Groups);
 			Assert.Equal("", roles.m_userPrincipalName);
+			Assert.False(roles.IsUserInGroup("DAE Office"));
 		}
 
 		[Fact]
@@ -58,6 +59,7 @@ namespace ixvevo.Tests
 			Assert.Equal("bob@example.local", bob.m_userPrincipalName);
 			Assert.Equal("EXAMPLE\\bob", bob.UserAsUID);
 			Assert.Null(bob.Groups);
+			Assert.False(bob.IsUserInGroup("DAE Office"));
 		}
 
 		const string CredentialKey = @"SOFTWARE\Velvito-Calmelix\SAM\identity\ASPNET_SETREG";
