@@ -55,9 +55,15 @@ namespace ixvevo.Tests
 		{
 			using (database d = new database("csvc"))
 			{
-				EDAE_DatabaseException e = Assert.Throws<EDAE_DatabaseException>(() => d.ExecuteQuery("usp_dae_getredirect", Redirect("frank@example.local", "")));
+				SqlParameter[] p = Redirect("frank@example.local", "");
+				EDAE_DatabaseException e = Assert.Throws<EDAE_DatabaseException>(() => d.ExecuteQuery("usp_dae_getredirect", p));
 				// Mono's SqlException.Message repeats the server's text on a second line.
 				Assert.StartsWith("Stored Procedure Failed (ExecuteQuery usp_dae_getredirect): ERRTAG_USER_NOROLE no role for frank@example.local", e.Message);
+				// A failed call leaves the parameters free for the caller's next call.
+				e = Assert.Throws<EDAE_DatabaseException>(() => d.ExecuteNonQuery("usp_dae_getredirect", p));
+				Assert.StartsWith("Stored Procedure Failed (ExecuteNonQuery usp_dae_getredirect): ERRTAG_USER_NOROLE", e.Message);
+				p[0].Value = "alice@example.local"; p[2].Value = "DAE Office|";
+				Assert.Equal(2, d.ExecuteQuery("usp_dae_getredirect", p).Tables.Count);
 			}
 		}
 	}
