@@ -89,6 +89,14 @@ namespace ixvevo.Tests
 			Assert.Equal(uint.MaxValue, res.Code);
 			Assert.StartsWith("Registration of resource ws-svc-test / 127.0.0.32 failed: ", res.Description);
 			Assert.True(ServiceSite.Audited(last, "ws-svc-test / 127.0.0.32", res.Description));
+
+			// so is a detail without its description, before the database is called
+			Proxy.EventDetail d = Detail("SVC-TEST-1", "Lab");
+			d.Description = null;
+			res = Register(Proxy.RemoteEvent.Startup, d);
+			Assert.Equal(uint.MaxValue, res.Code);
+			Assert.DoesNotContain("usp_dae_register", res.Description);
+			Assert.True(ServiceSite.Audited(last, "ws-svc-test / 127.0.0.32", res.Description));
 		}
 
 		[Fact]

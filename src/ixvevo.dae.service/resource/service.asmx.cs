@@ -243,10 +243,14 @@ namespace ixvevo.dae.service.resource
 			}
 			catch (System.Exception Ex)
 			{
-                // Format failure message
+                // Write to audit log
+                result.ResultCode = uint.MaxValue;
 				result.ResultText = m_ResourceManager.GetString("ERROR_FAIL_REGRESOURCE");
                 result.ResultText = result.ResultText.Replace("{1}", RID);
                 result.ResultText = result.ResultText.Replace("{2}", Ex.Message);
+                this.WriteToAuditLog(RID, result.ResultText, 1);
+
+                return result;
 			}
 
             // Execute stored procedure
