@@ -273,7 +273,7 @@ public class BackgroundSearch
 				userEnabled=true;
 				if (res.Properties.Contains("useraccountcontrol"))
 				{
-					flags=0x800000;
+					flags=0x0010;
 					test=0x0002;
 					pwdate=Convert.ToInt32(res.Properties["userAccountControl"][0]);
 					if (Convert.ToBoolean(pwdate & test))

@@ -396,14 +396,14 @@ namespace ixvevo.dae
 					if (result.Properties.Contains("useraccountcontrol"))
 					{
 						int ADS_UF_ACCOUNTDISABLE = 0x00000002;
-						int ADS_UF_PASSWORD_EXPIRED = 0x00800000;
+						int ADS_UF_LOCKOUT = 0x00000010;
 						int flagExist;
 						flagExist = System.Convert.ToInt32(result.Properties["userAccountControl"][0]);
 						if (System.Convert.ToBoolean(flagExist & ADS_UF_ACCOUNTDISABLE))
 						{
 							bFound = false;
 						}
-						else if (System.Convert.ToBoolean(flagExist & ADS_UF_PASSWORD_EXPIRED))
+						else if (System.Convert.ToBoolean(flagExist & ADS_UF_LOCKOUT))
 						{
 							bFound = false;
 						}
