@@ -507,7 +507,7 @@ namespace ixvevo.dae.service.client
 			redir.ActivePolicy.Redirect.PrintersOverride = TestBits(om, (int)OverrideBits.B_REDIRECT_PRINTERS);
 			redir.ActivePolicy.Redirect.Printers    = Convert.ToInt32(dr["RedirectPrinters"]);
 			redir.ActivePolicy.Redirect.PortsOverride = TestBits(om, (int)OverrideBits.B_REDIRECT_PORTS);
-			redir.ActivePolicy.Redirect.Ports      = Convert.ToInt32(dr["RedirectDrives"]);
+			redir.ActivePolicy.Redirect.Ports      = Convert.ToInt32(dr["RedirectPorts"]);
 			redir.ActivePolicy.Redirect.DrivesOverride = TestBits(om, (int)OverrideBits.B_REDIRECT_DRIVES);
 			redir.ActivePolicy.Redirect.Drives     = Convert.ToInt32(dr["RedirectDrives"]);
 			redir.ActivePolicy.Redirect.SmartcardsOverride = TestBits(om, (int)OverrideBits.B_REDIRECT_SMARTCARDS);
