@@ -528,10 +528,12 @@ namespace DevExpress.Web.ASPxGrid {
             return GetType().Name;
         }
 
+        // the column properties that the client side changes: sizing, moving, sorting and grouping
+        private static readonly string[] clientSideProperties = { "Width", "VisibleIndex", "SortingOrder", "SortingIndex", "GroupIndex" };
         internal void RestoreClientSideProperties(string columnProps) {
             foreach (string prop in columnProps.Split('~')) {
                 string[] nameValue = prop.Split(':');
-                PropertyInfo info = typeof(Column).GetProperty(nameValue[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                PropertyInfo info = Array.IndexOf(clientSideProperties, nameValue[0]) < 0 ? null : typeof(Column).GetProperty(nameValue[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (info != null) {
                     info.SetValue(this, TypeDescriptor.GetConverter(info.PropertyType).ConvertFrom(nameValue[1]), null);
                 }
