@@ -80,7 +80,8 @@ namespace ixvevo.Tests
 			Assert.Equal("127.0.0.41", ServiceSite.Sql("SELECT ClientAddress FROM Resources WHERE ResourceID = @p0", Id));
 		}
 
-		// A registration the database refuses (empty resource ID) is answered with uint.MaxValue and audited.
+		// A registration the database refuses (empty resource ID), or one refused before it (no description), is answered
+		// with uint.MaxValue and audited.
 		[Fact]
 		public void RefusedRegistrationIsReportedAndAudited()
 		{
@@ -90,7 +91,6 @@ namespace ixvevo.Tests
 			Assert.StartsWith("Registration of resource ws-svc-test / 127.0.0.32 failed: ", res.Description);
 			Assert.True(ServiceSite.Audited(last, "ws-svc-test / 127.0.0.32", res.Description));
 
-			// so is a detail without its description, before the database is called
 			Proxy.EventDetail d = Detail("SVC-TEST-1", "Lab");
 			d.Description = null;
 			res = Register(Proxy.RemoteEvent.Startup, d);
